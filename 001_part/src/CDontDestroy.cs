@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CDontDestroy : MonoBehaviour {
+
+	void Awake() {
+		// Keeps this object alive across scene loads.
+		DontDestroyOnLoad(this);
+	}
+}
