@@ -4,7 +4,7 @@ using UnityEngine;
 /// Turns user input into the machine state and exposes the resulting arm, rotation and track speeds
 /// to the other parts.
 /// </summary>
-public class CActionController : MonoBehaviour {
+public partial class CActionController : MonoBehaviour {
 
 	public float walkAndRotationSpeed = 20.0f;
 	public float actionFactor = 1.0f;

@@ -68,7 +68,7 @@ public class CRunModeGUI : MonoBehaviour
 	{
 	    // Nothing is drawn unless the status is RUN; if mainSceneController is null the check is
 	    // skipped and the lookup below runs.
-	    if ( mainSceneController && mainSceneController.gameStatue != GAMESTATUE.RUN )
+	    if ( mainSceneController && mainSceneController.gameStatue != GAMESTATE.RUN )
 	    {
 	        return;
 	    }
