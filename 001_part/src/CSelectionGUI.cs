@@ -58,8 +58,8 @@ public class CSelectionGUI : MonoBehaviour {
 	}
     
     void OnGUI() {
-        // cpi is never assigned here, so it must already be set before OnGUI runs; its bars then
-        // ease toward the current player's values.
+        // The screen's own CPlayerInfo eases toward the current player's values.
+        if (cpi == null) cpi = GetComponent(typeof(CPlayerInfo)) as CPlayerInfo;
         CPlayerInfo pi = CMainSceneController.instance.CurrPlayer.GetComponent(typeof(CPlayerInfo)) as CPlayerInfo;
         cpi.TransformToTarget(pi, 1f);
         

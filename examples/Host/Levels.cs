@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game's levels, built in code as their scene files would hold them. A level's objects are
+/// made inactive, filled in, then woken together, as the engine wakes a loaded scene.
+/// </summary>
+public static partial class Levels {
+	public const int MainScene = 3;
+
+	static readonly List<GameObject> roots = new List<GameObject>();
+
+	/// <summary>Builds the asked level when it is known; returns its number.</summary>
+	public static int Load(int index, string name) {
+		switch (index) {
+		case MainScene: BuildMainScene(); break;
+		default:
+			Console.WriteLine("level " + (name ?? index.ToString()) + " asked for: not built here");
+			return index;
+		}
+		foreach (GameObject go in roots) go.active = true;
+		roots.Clear();
+		Console.WriteLine("level " + index + " loaded");
+		return index;
+	}
+
+	static GameObject Obj(string name) {
+		GameObject go = new GameObject(name);
+		go.active = false;
+		roots.Add(go);
+		return go;
+	}
+
+	static GameObject Obj(string name, GameObject parent, float x = 0, float y = 0, float z = 0) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	static Texture2D Tex(string name) {
+		Texture2D t = new Texture2D(64, 64);
+		t.name = name;
+		return t;
+	}
+
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	static GameObject MessageBox() {
+		GameObject box = Loop.Prefab("MessageBox");
+		CMessageBox cmb = Add<CMessageBox>(box);
+		cmb.okTexture = Tex("ok");
+		cmb.cancelTexture = Tex("cancel");
+		return box;
+	}
+}

@@ -1,0 +1,278 @@
+using UnityEngine;
+
+/// <summary>
+/// The main scene: the machine selection, two machines, the cameras, the HUD, a ground and the
+/// WTSF course.
+/// </summary>
+public static partial class Levels {
+	public static void BuildMainScene() {
+		GameObject box = MessageBox();
+		GameObject flowScore = Loop.Prefab("FlowScore");
+		Add<TextMesh>(flowScore);
+
+		GameObject gc = Obj("GameController");
+		gc.tag = "GameController";
+		CMainSceneController cmsc = Add<CMainSceneController>(gc);
+		Add<CMissionComplete>(gc);
+		CGUITip tip = Add<CGUITip>(gc);
+		Add<CMissionTip>(gc);
+		Add<CQuitLevel>(gc).messageBoxPrefab = box;
+
+		GameObject ground = Obj("Ground");
+		ground.transform.position = new Vector3(0, -0.5f, 0);
+		Add<BoxCollider>(ground).size = new Vector3(200, 1, 200);
+
+		GameObject a = Machine("XE60", new Vector3(0, 1.5f, 0), tip, flowScore,
+			new string[] { "XE60", "5800kg", "36.8kW", "0.22m3", "4.2/2.5km/h", "6150mm", "3850mm", "5830mm", "4120mm", "5800/1920/2580mm" });
+		GameObject b = Machine("XE215", new Vector3(0, 1.5f, -30), tip, flowScore,
+			new string[] { "XE215", "21500kg", "110kW", "1.0m3", "5.5/3.3km/h", "9900mm", "6670mm", "9610mm", "6870mm", "9600/2990/2980mm" });
+		cmsc.players = new GameObject[] { a, b };
+
+		// cameras
+		GameObject main = Obj("Main Camera");
+		main.tag = "MainCamera";
+		Add<Camera>(main);
+		Add<GUILayer>(main);
+		CSelectCamera select = Add<CSelectCamera>(main);
+		select.speed = 2;
+		GameObject follow = Obj("Follow Camera");
+		Add<Camera>(follow);
+		Add<CFellowCamera>(follow);
+		GameObject driver = Obj("Driver Camera");
+		driver.tag = "DirverCamera";
+		Add<Camera>(driver);
+		GameObject side = Obj("Side Camera");
+		Add<Camera>(side);
+		GameObject projector = Obj("Projector");
+		Add<Projector>(projector);
+		cmsc.mainCamera = main;
+		cmsc.followCamera = follow;
+		cmsc.selectCamera = select;
+		cmsc.driverCamera = Add<CDirverCamera>(driver);
+		cmsc.sideCamera = Add<CSideCamera>(side);
+		cmsc.projector = Add<CProjector>(projector);
+
+		// selection
+		GameObject selection = Obj("SelectionGUI");
+		Add<CPlayerInfo>(selection);
+		CSelectionGUI sg = Add<CSelectionGUI>(selection);
+		sg.mainSceneController = cmsc;
+		sg.topMask = Tex("topMask");
+		sg.bottomMask = Tex("bottomMask");
+		GameObject turntable = Obj("Turntable");
+		CRotateObject ro = Add<CRotateObject>(turntable);
+		ro.mainSceneController = cmsc;
+		ro.rotateSpeed = 20;
+
+		BuildHud(cmsc);
+		BuildWTSF(box);
+	}
+
+	static GameObject Machine(string name, Vector3 position, CGUITip tip, GameObject flowScore, string[] spec) {
+		GameObject m = Obj(name);
+		m.layer = 11;
+		m.transform.position = position;
+		Rigidbody rb = Add<Rigidbody>(m);
+		rb.mass = 10;
+		rb.drag = 3;
+		rb.angularDrag = 10;
+		Add<BoxCollider>(m).size = new Vector3(4, 2, 3);
+
+		CPlayerInfo info = Add<CPlayerInfo>(m);
+		info.machineType = spec[0];
+		info.mass = spec[1];
+		info.power = spec[2];
+		info.capacity = spec[3];
+		info.speed = spec[4];
+		info.maxRadius = spec[5];
+		info.maxDeep = spec[6];
+		info.maxHeight = spec[7];
+		info.maxUninstallHeight = spec[8];
+		info.transportLWH = spec[9];
+		info.massLength = info.powerLength = info.capacityLength = info.speedLength = info.radiusLength = 100;
+		info.deepLength = info.heightLength = info.uninstallHeightLength = info.transportLength = 100;
+		info.operationSpeed = new float[] { 0.6f, 0.8f, 1f };
+		info.maxWalkAndRotSpeed = 5;
+		info.minWalkAndRotSpeed = 2;
+
+		CEngineAudio engine = Add<CEngineAudio>(m);
+		engine.startSE = new AudioClip("engineStart", 2f);
+		engine.loopSE = new AudioClip("engineLoop", 0f);
+		CActionController cac = Add<CActionController>(m);
+		cac.enabled = false;
+		cac.engineObject = m;
+		cac.guiTip = tip;
+		cac.smokingParticle = Add<ParticleEmitter>(Obj("Smoke", m, 0, 2, 0));
+		cac.smokingParticle.emit = false;
+		cac.fSphere = Obj("FrontGuide", m, 2, -1, 0);
+		cac.fSphere.active = false;
+		cac.bSphere = Obj("BackGuide", m, -2, -1, 0);
+		Add<CPlayerScore>(m).flowScorePrefab = flowScore;
+		Add<CPlayerLevelObjects>(m);
+
+		CSpecialPoint sp = Add<CSpecialPoint>(m);
+		sp.selectCameraPoint = Obj("SelectCameraPoint", m, -8, 4, -8).transform;
+		sp.driverCameraPoint = Obj("DriverCameraPoint", m, 0, 1.5f, 0.5f).transform;
+		sp.fellowCameraPoint = Obj("FellowCameraPoint", m, -10, 5, 0).transform;
+		sp.projectorPoint = Obj("ProjectorPoint", m, 0, 5, 0).transform;
+		sp.sideCameraPoint = Obj("SideCameraPoint", m, 0, 2, 6).transform;
+
+		CExecuteWalk walk = Add<CExecuteWalk>(m);
+		walk.flWheel = Wheel(m, 1.5f, 1.2f);
+		walk.frWheel = Wheel(m, 1.5f, -1.2f);
+		walk.blWheel = Wheel(m, -1.5f, 1.2f);
+		walk.brWheel = Wheel(m, -1.5f, -1.2f);
+		walk.leftWheels = Track(m, "LeftTrack", 1.2f);
+		walk.rightWheels = Track(m, "RightTrack", -1.2f);
+		walk.leftWheelSE = walk.leftWheels.GetComponent<AudioSource>();
+		walk.rightWheelSE = walk.rightWheels.GetComponent<AudioSource>();
+		walk.leftFrocePoint = Obj("LeftForce", m, 0, -1, 1.2f).transform;
+		walk.rightFrocePoint = Obj("RightForce", m, 0, -1, -1.2f).transform;
+		walk.animWalkFactor = 10;
+		walk.animRotationFActor = 10;
+
+		GameObject body = Obj("Body", m, 0, 1, 0);
+		Add<CExecuteRotation>(body);
+		GameObject upper = Arm(body, "UpperArm", PART.UPPER, 1.5f, 0.5f);
+		GameObject lower = Arm(upper, "LowerArm", PART.LOWER, 2, 1);
+		GameObject bucket = Arm(lower, "Bucket", PART.HAND, 1.5f, -1.5f);
+		Add<BoxCollider>(bucket).size = new Vector3(1, 1, 1);
+
+		GameObject digger = Obj("Digger", bucket, 0, -0.5f, 0);
+		CDigger dig = Add<CDigger>(digger);
+		dig.layerMask = 1 << (int)LAYER.DIRT;
+		dig.power = -0.05f;
+		dig.subScore = -5;
+		dig.flowScorePrefab = flowScore;
+		dig.dirtPourParticle = Add<ParticleEmitter>(digger);
+		dig.dirtPourParticle.emit = false;
+		dig.dirts = new GameObject[5];
+		for (int i = 0; i < dig.dirts.Length; i++) {
+			dig.dirts[i] = Obj("Dirt" + i, bucket, 0, 0.1f * i, 0);
+			dig.dirts[i].active = false;
+		}
+		CTriggerRange range = Add<CTriggerRange>(Obj("Range", bucket, 0, -0.5f, 0));
+		range.digger = dig;
+		range.layerMask = 1 << (int)LAYER.DIRT;
+		return m;
+	}
+
+	static WheelCollider Wheel(GameObject m, float x, float z) {
+		WheelCollider w = Add<WheelCollider>(Obj("Wheel", m, x, -1, z));
+		w.radius = 0.6f;
+		return w;
+	}
+
+	static Animation Track(GameObject m, string name, float z) {
+		GameObject t = Obj(name, m, 0, -1, z);
+		Add<AudioSource>(t).clip = new AudioClip("track", 0f);
+		Animation anim = Add<Animation>(t);
+		anim.AddClip(new AnimationClip(), "walk");
+		return anim;
+	}
+
+	static GameObject Arm(GameObject parent, string name, PART part, float x, float y) {
+		GameObject arm = Obj(name, parent, x, y, 0);
+		arm.layer = 9;
+		Add<AudioSource>(arm).clip = new AudioClip("limit", 0.5f);
+		AnimationClip clip = new AnimationClip();
+		clip.length = 2;
+		Add<Animation>(arm).AddClip(clip, "Default");
+		Add<CExecuteAction>(arm).part = part;
+		return arm;
+	}
+
+	static void BuildHud(CMainSceneController cmsc) {
+		GameObject hud = Obj("RunModeGUI");
+		GameObject meter = Obj("Meter", hud);
+		Add<GUITexture>(meter);
+		CRunModeGUI run = Add<CRunModeGUI>(hud);
+		run.mainSceneController = cmsc;
+		run.meterBg = meter.GetComponent<GUITexture>();
+		run.pointerTexture = Tex("pointer");
+		run.title = Obj("Title", hud);
+		Add<GUIText>(run.title);
+		Add<CShowTitle>(run.title);
+		run.titlebg = Obj("TitleBg", hud);
+		Add<GUITexture>(run.titlebg);
+		run.yibiao = Obj("Score", hud);
+		Add<GUIText>(run.yibiao);
+		Add<CShowScore>(run.yibiao);
+		run.yibiaomass = Obj("Mass", hud);
+		Add<GUIText>(run.yibiaomass);
+		run.timerLogo = Obj("TimerLogo", hud);
+		Add<GUITexture>(run.timerLogo);
+		run.timer = Obj("Timer", hud);
+		Add<GUIText>(run.timer);
+		run.robbitAndTor = Obj("RobbitAndTor", hud);
+		Add<GUITexture>(run.robbitAndTor);
+		run.robbitTexture = Tex("robbit");
+		run.robbitGlowTexture = Tex("robbitGlow");
+		run.torrTexture = Tex("tortoise");
+		run.operSpeed = Obj("OperSpeed", hud);
+		Add<GUITexture>(run.operSpeed);
+		run.operSpeedTextures = new Texture[] { Tex("speed1"), Tex("speed2"), Tex("speed3") };
+
+		GameObject hydraSafe = Obj("HydraSafe", run.titlebg);
+		Add<GUITexture>(hydraSafe);
+		Add<CHydraSafe>(hydraSafe);
+		GameObject anti = Obj("AntiOper", run.titlebg);
+		Add<GUITexture>(anti);
+		CAnitOper ao = Add<CAnitOper>(anti);
+		ao.antiTexture = Tex("anti");
+		ao.operTexture = Tex("oper");
+	}
+
+	static void BuildWTSF(GameObject box) {
+		GameObject course = Loop.Prefab("WTSFCourse");
+		GameObject mound = Obj("Mound", course);
+		CDiggedMound cdm = Mound(mound);
+		GameObject progress = Obj("Progress", course, 0, 3, 0);
+		CMissionProgress cmp = Add<CMissionProgress>(progress);
+		cmp.progressTransform = Obj("Bar", progress).transform;
+		CWTSFMission mission = Add<CWTSFMission>(Obj("Mission", course));
+		mission.missionTip = MISSIONTIPS.DIG_DIRT;
+		mission.cdm = cdm;
+		mission.cmp = cmp;
+
+		GameObject sign = Obj("WTSFSign");
+		sign.transform.position = new Vector3(14, 2, 0);
+		BoxCollider trigger = Add<BoxCollider>(sign);
+		trigger.size = new Vector3(8, 4, 8);
+		trigger.isTrigger = true;
+		CLevelSign ls = Add<CLevelSign>(sign);
+		ls.ls = LEVELSIGN.WTSF;
+		ls.levelObjectPrefab = course;
+		ls.levelTransform = Obj("WTSFPlace", sign, 0, -2, 8).transform;
+		ls.respawn = Obj("WTSFRespawn", sign, 0, -0.5f, 0).transform;
+		ls.totalScore = 100;
+		ls.missionTip = MISSIONTIPS.MOVE_TO_WORKSITE;
+		ls.messageBoxPrefab = box;
+	}
+
+	/// <summary>A small mound: a 5 x 5 grid, 4 units wide, 0.5 high.</summary>
+	static CDiggedMound Mound(GameObject go) {
+		go.tag = "DiggedMound";
+		go.layer = (int)LAYER.DIRT;
+		Mesh mesh = new Mesh();
+		Vector3[] v = new Vector3[25];
+		Color[] c = new Color[25];
+		int[] tri = new int[96];
+		for (int i = 0; i < 25; i++) {
+			v[i] = new Vector3(i % 5 - 2, 0.5f, i / 5 - 2);
+			c[i] = Color.white;
+		}
+		for (int i = 0, t = 0; i < 16; i++) {
+			int k = i / 4 * 5 + i % 4;
+			int[] q = { k, k + 5, k + 1, k + 1, k + 5, k + 6 };
+			q.CopyTo(tri, t);
+			t += 6;
+		}
+		mesh.vertices = v;
+		mesh.colors = c;
+		mesh.triangles = tri;
+		Add<MeshFilter>(go).sharedMesh = mesh;
+		Add<MeshCollider>(go).mesh = mesh;
+		return Add<CDiggedMound>(go);
+	}
+}
