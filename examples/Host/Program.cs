@@ -15,6 +15,7 @@ static class Program {
 		Application.levelLoader = Levels.Load;
 		Debug.output = delegate(string line) { Console.WriteLine("log: " + line); };
 		Application.Load(args.Length > 0 ? int.Parse(args[0]) : Levels.MainScene, null);
+		Loop.Step();
 		Print();
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null) {
