@@ -317,10 +317,9 @@ public class CHousePieces : MonoBehaviour {
 /// </summary>
 public class CMovePoShui : MonoBehaviour {
 	/// <summary>
-	/// Unity calls OnCollisionEnter, not OnColliderEnter, so this method runs only if something
-	/// calls it by name.
+	/// A hit gives the machine a slight upward push at the hammer.
 	/// </summary>
-	public void OnColliderEnter(Collision collision){
+	public void OnCollisionEnter(Collision collision){
 		Debug.Log("Collision");
 		transform.root.rigidbody.AddForceAtPosition(Vector3.up*0.08f,transform.localPosition);
 	}//end function

@@ -15,6 +15,7 @@ public static partial class Levels {
 		CMainSceneController cmsc = Add<CMainSceneController>(gc);
 		Add<CMissionComplete>(gc);
 		CGUITip tip = Add<CGUITip>(gc);
+		tip.deltaAlpha = -0.05f;
 		Add<CMissionTip>(gc);
 		Add<CQuitLevel>(gc).messageBoxPrefab = box;
 
@@ -66,6 +67,8 @@ public static partial class Levels {
 
 		BuildHud(cmsc);
 		BuildWTSF(box);
+		BuildCourses(box, flowScore, a, b);
+		BuildPenalties(flowScore);
 	}
 
 	static GameObject Machine(string name, Vector3 position, CGUITip tip, GameObject flowScore, string[] spec) {
@@ -108,7 +111,9 @@ public static partial class Levels {
 		cac.fSphere.active = false;
 		cac.bSphere = Obj("BackGuide", m, -2, -1, 0);
 		Add<CPlayerScore>(m).flowScorePrefab = flowScore;
-		Add<CPlayerLevelObjects>(m);
+		CPlayerLevelObjects plo = Add<CPlayerLevelObjects>(m);
+		plo.wtsfNeedActive = new GameObject[] { Obj("WTSFGuide", m, 0, 3, 0) };
+		plo.wtsfNeedActive[0].active = false;
 
 		CSpecialPoint sp = Add<CSpecialPoint>(m);
 		sp.selectCameraPoint = Obj("SelectCameraPoint", m, -8, 4, -8).transform;
@@ -137,10 +142,13 @@ public static partial class Levels {
 		GameObject lower = Arm(upper, "LowerArm", PART.LOWER, 2, 1);
 		GameObject bucket = Arm(lower, "Bucket", PART.HAND, 1.5f, -1.5f);
 		Add<BoxCollider>(bucket).size = new Vector3(1, 1, 1);
+		Add<CTouchTerrain>(bucket).layerMask = 1;
+		Add<CDirtCollideTip>(bucket);
 
 		GameObject digger = Obj("Digger", bucket, 0, -0.5f, 0);
 		CDigger dig = Add<CDigger>(digger);
 		dig.layerMask = 1 << (int)LAYER.DIRT;
+		dig.diggerAngleDirction = Vector3.forward;
 		dig.power = -0.05f;
 		dig.subScore = -5;
 		dig.flowScorePrefab = flowScore;
@@ -154,6 +162,7 @@ public static partial class Levels {
 		CTriggerRange range = Add<CTriggerRange>(Obj("Range", bucket, 0, -0.5f, 0));
 		range.digger = dig;
 		range.layerMask = 1 << (int)LAYER.DIRT;
+		MachineTools(m, lower, bucket, flowScore);
 		return m;
 	}
 
@@ -221,12 +230,14 @@ public static partial class Levels {
 		CAnitOper ao = Add<CAnitOper>(anti);
 		ao.antiTexture = Tex("anti");
 		ao.operTexture = Tex("oper");
+		CLittleView view = Add<CLittleView>(Obj("LittleView", run.titlebg));
+		view.renderTexture = Tex("sideView");
 	}
 
 	static void BuildWTSF(GameObject box) {
 		GameObject course = Loop.Prefab("WTSFCourse");
 		GameObject mound = Obj("Mound", course);
-		CDiggedMound cdm = Mound(mound);
+		CDiggedMound cdm = Mound(mound, 5);
 		GameObject progress = Obj("Progress", course, 0, 3, 0);
 		CMissionProgress cmp = Add<CMissionProgress>(progress);
 		cmp.progressTransform = Obj("Bar", progress).transform;
@@ -234,37 +245,46 @@ public static partial class Levels {
 		mission.missionTip = MISSIONTIPS.DIG_DIRT;
 		mission.cdm = cdm;
 		mission.cmp = cmp;
-
-		GameObject sign = Obj("WTSFSign");
-		sign.transform.position = new Vector3(14, 2, 0);
-		BoxCollider trigger = Add<BoxCollider>(sign);
-		trigger.size = new Vector3(8, 4, 8);
-		trigger.isTrigger = true;
-		CLevelSign ls = Add<CLevelSign>(sign);
-		ls.ls = LEVELSIGN.WTSF;
-		ls.levelObjectPrefab = course;
-		ls.levelTransform = Obj("WTSFPlace", sign, 0, -2, 8).transform;
-		ls.respawn = Obj("WTSFRespawn", sign, 0, -0.5f, 0).transform;
-		ls.totalScore = 100;
-		ls.missionTip = MISSIONTIPS.MOVE_TO_WORKSITE;
-		ls.messageBoxPrefab = box;
+		Sign(LEVELSIGN.WTSF, 0, course, MISSIONTIPS.MOVE_TO_WORKSITE, box);
 	}
 
-	/// <summary>A small mound: a 5 x 5 grid, 4 units wide, 0.5 high.</summary>
-	static CDiggedMound Mound(GameObject go) {
+	/// <summary>
+	/// A course's sign: its area spans x 10 to 34 about z; the machine respawns at x 14 and the
+	/// course stands at x 30.
+	/// </summary>
+	static CLevelSign Sign(LEVELSIGN level, float z, GameObject course, MISSIONTIPS tip, GameObject box) {
+		GameObject sign = Obj(level + "Sign");
+		sign.layer = 2;
+		sign.transform.position = new Vector3(22, 2, z);
+		BoxCollider trigger = Add<BoxCollider>(sign);
+		trigger.size = new Vector3(24, 20, 16);
+		trigger.isTrigger = true;
+		CLevelSign ls = Add<CLevelSign>(sign);
+		ls.ls = level;
+		ls.levelObjectPrefab = course;
+		ls.levelTransform = Obj(level + "Place", sign, 8, -2, 0).transform;
+		ls.respawn = Obj(level + "Respawn", sign, -8, -0.5f, 0).transform;
+		ls.totalScore = 100;
+		ls.missionTip = tip;
+		ls.messageBoxPrefab = box;
+		return ls;
+	}
+
+	/// <summary>A mound: an n x n grid of vertices a unit apart, 0.5 high.</summary>
+	static CDiggedMound Mound(GameObject go, int n) {
 		go.tag = "DiggedMound";
 		go.layer = (int)LAYER.DIRT;
 		Mesh mesh = new Mesh();
-		Vector3[] v = new Vector3[25];
-		Color[] c = new Color[25];
-		int[] tri = new int[96];
-		for (int i = 0; i < 25; i++) {
-			v[i] = new Vector3(i % 5 - 2, 0.5f, i / 5 - 2);
+		Vector3[] v = new Vector3[n * n];
+		Color[] c = new Color[n * n];
+		int[] tri = new int[(n - 1) * (n - 1) * 6];
+		for (int i = 0; i < n * n; i++) {
+			v[i] = new Vector3(i % n - (n - 1) * 0.5f, 0.5f, i / n - (n - 1) * 0.5f);
 			c[i] = Color.white;
 		}
-		for (int i = 0, t = 0; i < 16; i++) {
-			int k = i / 4 * 5 + i % 4;
-			int[] q = { k, k + 5, k + 1, k + 1, k + 5, k + 6 };
+		for (int i = 0, t = 0; i < (n - 1) * (n - 1); i++) {
+			int k = i / (n - 1) * n + i % (n - 1);
+			int[] q = { k, k + n, k + 1, k + 1, k + n, k + n + 1 };
 			q.CopyTo(tri, t);
 			t += 6;
 		}

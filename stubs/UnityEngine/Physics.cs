@@ -294,15 +294,16 @@ namespace UnityEngine {
 		internal static void Simulate(float dt) {
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody))) ((Rigidbody)o).Integrate(dt);
 			List<Collider> all = Colliders();
+			Bounds[] boxes = new Bounds[all.Count];
+			for (int i = 0; i < all.Count; i++) boxes[i] = all[i].bounds;
 			Dictionary<long, KeyValuePair<Collider, Collider>> now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
+					if (!Overlap(boxes[i], boxes[j]) || ignored.Contains(Key(a, b))) continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra && ra == rb || ignored.Contains(Key(a, b))) continue;
-					if (ra && !ra.detectCollisions || rb && !rb.detectCollisions) continue;
-					if (!a.isTrigger && !b.isTrigger && !ra && !rb) continue;
-					if (Overlap(a.bounds, b.bounds)) now[Key(a, b)] = new KeyValuePair<Collider, Collider>(a, b);
+					if (ra && ra == rb || ra && !ra.detectCollisions || rb && !rb.detectCollisions) continue;
+					if (a.isTrigger || b.isTrigger || ra || rb) now[Key(a, b)] = new KeyValuePair<Collider, Collider>(a, b);
 				}
 			Dictionary<long, KeyValuePair<Collider, Collider>> before = touching;
 			touching = now;

@@ -18,7 +18,7 @@ public class MainSceneTests {
 		Assert.True(second.GetComponent<CActionController>().smokingParticle.emit);
 		Assert.Equal("engineStart", second.GetComponent<AudioSource>().clip.name);
 		Assert.Equal(100, second.GetComponent<CPlayerScore>().totalScore);
-		Assert.Contains(CResource.ID_STRing_KDZ_NAME, Texts());
+		Assert.Contains(CResource.ID_STRing_KDZ_NAME, MainScene.Texts());
 		Assert.Empty(Debug.logged);
 	}
 
@@ -43,11 +43,5 @@ public class MainSceneTests {
 		Assert.Equal(LEVELSIGN.KDZ, cmsc.currentLevel);
 		Assert.DoesNotContain(GUI.shown, s => s.StartsWith(CResource.ID_STRING_MISSION_TARGET1));
 		Assert.Empty(Debug.logged);
-	}
-
-	static string[] Texts() {
-		System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
-		foreach (GUIText t in Object.FindObjectsOfType(typeof(GUIText))) texts.Add(t.text);
-		return texts.ToArray();
 	}
 }

@@ -33,3 +33,121 @@ public class OperatingTests {
 		Assert.Equal(0f, cac.GetBodyRotationSpeed());
 	}
 }
+
+public class MachineTests {
+	[Fact]
+	public void ArmsBodyAndTracksMoveOnlyWithTheLock() {
+		CActionController cac = MainScene.Run();
+		Input.SetAxis("UpperArm", 1);
+		Input.SetAxis("LowerArm", -1);
+		Input.SetAxis("HandArm", 1);
+		Loop.Step(10);
+		Assert.Equal(0f, cac.statue.upperTime);
+
+		Input.PressButton("HydraSafe");
+		Loop.Step(10);
+		Assert.True(cac.statue.upperTime > 0 && cac.statue.lowerTime > 0 && cac.statue.handTime > 0);
+		Assert.False(MainScene.Find<CHydraSafe>().guiTexture.enabled);
+		Input.SetAxis("BodyRotate", 1);
+		Input.SetAxis("Horizontal", -1);
+		Input.SetAxis("Vertical", -1);
+		float x = cac.transform.position.x;
+		Loop.Step(20);
+		Assert.True(cac.statue.bodyRoation > 0);
+		Assert.True(cac.transform.position.x > x + 0.1f);
+	}
+
+	[Fact]
+	public void AnArmStopsAtItsLimitWithTheLimitSoundAndAShake() {
+		CActionController cac = MainScene.Run();
+		Input.PressButton("HydraSafe");
+		Input.SetAxis("UpperArm", 1);
+		for (int i = 0; i < 200 && cac.statue.upperTime < 2f; i++) Loop.Step();
+		Loop.Step();
+		Assert.True(MainScene.Part("UpperArm").GetComponent<AudioSource>().isPlaying);
+		Assert.True(cac.rigidbody.angularVelocity.magnitude > 0);
+		Loop.Step(10);
+		Assert.Equal(2f, cac.statue.upperTime);
+	}
+
+	[Fact]
+	public void SwitchesSwapTheRolesAndPickTheSpeeds() {
+		CActionController cac = MainScene.Run();
+		CPlayerInfo info = cac.GetComponent<CPlayerInfo>();
+		Input.PressButton("HydraSafe");
+		Input.PressButton("SwitchFanZheng");
+		Input.SetAxis("LowerArm", 1);
+		Loop.Step();
+		Assert.Equal(-1f, cac.statue.bodyRotaionSpeed);
+		Assert.Equal(0f, cac.statue.lowerSpeed);
+		CAnitOper anti = MainScene.Find<CAnitOper>();
+		Assert.Same(anti.antiTexture, anti.guiTexture.texture);
+
+		Assert.Equal(info.maxWalkAndRotSpeed, cac.walkAndRotationSpeed);
+		Input.PressButton("SwitchWalkSpeed");
+		Loop.Step();
+		Input.ReleaseButton("SwitchWalkSpeed");
+		Loop.Step();
+		Assert.Equal(WALKANDROTATION.MIN, cac.walkAndRotation);
+		Assert.Equal(info.minWalkAndRotSpeed, cac.walkAndRotationSpeed);
+
+		Input.SetAxis("SwitchOperSpeed", 1);
+		Loop.Step();
+		Assert.Equal(info.operationSpeed.Length - 1, cac.operSpeedIndex);
+		Input.SetAxis("SwitchOperSpeed", -1);
+		Loop.Step();
+		Assert.Equal(0, cac.operSpeedIndex);
+	}
+
+	[Fact]
+	public void EnginePitchFollowsTheFastestPartAwayFromItsLimit() {
+		CActionController cac = MainScene.Run();
+		AudioSource engine = cac.GetComponent<AudioSource>();
+		Input.PressButton("HydraSafe");
+		Input.SetAxis("UpperArm", 0.5f);
+		Input.SetAxis("HandArm", 1);
+		Loop.Step();
+		Assert.Equal(1.4f, engine.pitch, 3);
+		Loop.Step(2);
+		Assert.Equal(1.8f, engine.pitch, 3);
+	}
+
+	[Fact]
+	public void TurningTheBodyPast90GivesTheFrontGuideWheelTip() {
+		CActionController cac = MainScene.Run();
+		Input.PressButton("HydraSafe");
+		Input.SetAxis("SwitchOperSpeed", 1);
+		Input.SetAxis("BodyRotate", 1);
+		for (int i = 0; i < 400 && cac.statue.bodyRoation < 90; i++) Loop.Step();
+		Loop.Step();
+		Assert.True(cac.fSphere.active);
+		Assert.Contains(CResource.ID_STRING_TIP_FRONTGUIDEWHEEL, GUI.shown);
+	}
+
+	[Fact]
+	public void TouchingTheGroundSlowsTheArmsThenTheyEaseBack() {
+		CActionController cac = MainScene.Run();
+		Input.PressButton("HydraSafe");
+		Input.SetAxis("UpperArm", 1);
+		Vector3 up = cac.transform.position;
+		cac.transform.position = up - new Vector3(0, 1.5f, 0);
+		Loop.Step(2);
+		Assert.Equal(0.2f, cac.actionFactor);
+		Assert.Equal(0.2f, cac.statue.upperSpeed);
+		cac.transform.position = up;
+		Loop.Step(2);
+		Assert.InRange(cac.actionFactor, 0.21f, 0.99f);
+	}
+
+	[Fact]
+	public void ACapsuleAlongAPartTouchesTheGroundToo() {
+		CActionController cac = MainScene.Run();
+		MainScene.Find<CTouchTerrain>().enabled = false;
+		MainScene.Part("LowerArm").AddComponent<CCapTouchTerrain>().layerMask = 1;
+		Loop.Step(2);
+		Assert.Equal(1f, cac.actionFactor);
+		cac.transform.position -= new Vector3(0, 3, 0);
+		Loop.Step(2);
+		Assert.Equal(0.2f, cac.actionFactor);
+	}
+}

@@ -1,0 +1,214 @@
+using UnityEngine;
+
+/// <summary>
+/// The main scene's other courses (WTZC, WGSP, PMZP, PSC, SXB, SXP), the machine's tools for
+/// them, and the obstacles beside the road.
+/// </summary>
+public static partial class Levels {
+	public const int HouseLayer = 13;
+
+	/// <summary>The machine's PMZP digger and breaker hammer, shown only in their courses.</summary>
+	static void MachineTools(GameObject m, GameObject lower, GameObject bucket, GameObject flowScore) {
+		CPlayerLevelObjects plo = m.GetComponent<CPlayerLevelObjects>();
+		GameObject pmzp = Obj("PMZPDigger", bucket, 0, -0.5f, 0);
+		pmzp.transform.localEulerAngles = new Vector3(0, 0, 90);
+		PMZPDigger pd = Add<PMZPDigger>(pmzp);
+		pd.rayLength = 3;
+		pd.layerMask = 1 << (int)LAYER.DIRT;
+		pd.xWidth = 6;
+		pd.yWidth = 2;
+		pd.power = -0.05f;
+		pmzp.active = false;
+		plo.pmzpNeedActive = new GameObject[] { pmzp };
+
+		GameObject hammer = Obj("PoShuiAxe", lower, 1.5f, -1.5f, 0);
+		hammer.layer = 9;
+		hammer.transform.localEulerAngles = new Vector3(0, 0, 180);
+		Add<BoxCollider>(hammer).size = new Vector3(0.5f, 1, 0.5f);
+		Add<AudioSource>(hammer).clip = new AudioClip("hammer", 0.2f);
+		CPoShuiRay ray = Add<CPoShuiRay>(hammer);
+		ray.length = 3;
+		ray.targetLayer = 1 << HouseLayer;
+		ray.scorePrefab = flowScore;
+		Add<CMovePoShui>(hammer);
+		Add<CEnableChanDou>(hammer).needDisative = new GameObject[] { bucket };
+		hammer.active = false;
+		plo.pscNeedActive = new GameObject[] { hammer };
+		plo.pscNeedDisactive = new GameObject[] { bucket };
+	}
+
+	static void BuildCourses(GameObject box, GameObject flowScore, params GameObject[] machines) {
+		// WTZC: a truck to load, and a path car on its loop
+		GameObject wtzc = Loop.Prefab("WTZCCourse");
+		CWTZCMission zc = Add<CWTZCMission>(Obj("Mission", wtzc));
+		zc.missionTip = MISSIONTIPS.LOAD_TRUCKS;
+		zc.numCar = 1;
+		GameObject truck = Obj("Truck", wtzc, 0, 1, 0);
+		Add<Rigidbody>(truck).isKinematic = true;
+		GameObject truckBody = Obj("TruckBody", truck);
+		truckBody.layer = (int)LAYER.CAR;
+		Add<BoxCollider>(truckBody).size = new Vector3(3, 1, 2);
+		CLoadDirtCar load = Add<CLoadDirtCar>(truck);
+		load.cdm = Mound(Obj("TruckLoad", truck, 0, 0.5f, 0), 3);
+		load.cmp = Add<CMissionProgress>(Obj("TruckProgress", truck, 0, 3, 0));
+		load.cmp.progressTransform = Obj("Bar", load.cmp.gameObject).transform;
+		load.maxLoad = 0.5f;
+		load.mission = zc;
+		load.fl = Wheel(truck, 1, 1);
+		load.fr = Wheel(truck, 1, -1);
+		load.bl = Wheel(truck, -1, 1);
+		load.br = Wheel(truck, -1, -1);
+		GameObject car = Obj("PathCar", wtzc, 8, 1, 0);
+		Add<BoxCollider>(car).size = new Vector3(3, 1, 2);
+		CPathCar pc = Add<CPathCar>(car);
+		pc.pathNodes = new CPathNode[3];
+		for (int i = 0; i < 3; i++) {
+			pc.pathNodes[i] = new CPathNode();
+			pc.pathNodes[i].node = Obj("Node" + i, wtzc, 8 + 4 * i, 0, 10 * i);
+		}
+		pc.loadDirtNodeIndex = 2;
+		pc.motorTorque = 10;
+		pc.projectPlane = new Vector3(1, 0, 1);
+		pc.CarsStatue = CPathCar.CARSSTATUE.FINDNEXTNODE;
+		pc.fl = Wheel(car, 1, 1);
+		pc.fr = Wheel(car, 1, -1);
+		pc.bl = Wheel(car, -1, 1);
+		pc.br = Wheel(car, -1, -1);
+		GameObject exit = Obj("Exit", wtzc, -4, 2, 0);
+		exit.layer = 2;
+		Add<BoxCollider>(exit).isTrigger = true;
+		Add<CResetCar>(exit).carLayer = (int)LAYER.CAR;
+		Sign(LEVELSIGN.WTZC, 20, wtzc, MISSIONTIPS.MOVE_TO_WORKSITE, box);
+
+		// WGSP: a ditch dug too deep costs points
+		GameObject wgsp = Loop.Prefab("WGSPCourse");
+		CWGSPController gc = Add<CWGSPController>(wgsp);
+		gc.subScore = -5;
+		gc.scorePrefab = flowScore;
+		Add<AudioSource>(wgsp).clip = new AudioClip("tooDeep", 0.5f);
+		CDiggedMound ditch = DeepMound(Obj("Ditch", wgsp), 5);
+		Add<CWGSPMission>(Obj("Mission", wgsp)).cdm = ditch;
+		Sign(LEVELSIGN.WGSP, 40, wgsp, MISSIONTIPS.MOVE_TO_WORKSITE, box);
+
+		// PMZP: levelling a wide plane
+		GameObject pmzp = Loop.Prefab("PMZPCourse");
+		CPMZPController pmc = Add<CPMZPController>(pmzp);
+		pmc.subScore = -5;
+		pmc.scorePrefab = flowScore;
+		Add<AudioSource>(pmzp).clip = new AudioClip("tooDeep", 0.5f);
+		CDiggedMound plane = DeepMound(Obj("Plane", pmzp), 13);
+		GameObject pm = Obj("Mission", pmzp, 0, 2, 0);
+		BoxCollider pmt = Add<BoxCollider>(pm);
+		pmt.size = new Vector3(13, 4, 13);
+		pmt.isTrigger = true;
+		Add<PMZPMission>(pm).cdm = plane;
+		Sign(LEVELSIGN.PMZP, 60, pmzp, MISSIONTIPS.MOVE_TO_WORKSITE, box);
+
+		// PSC: a house of pieces and a stone for the breaker hammer
+		GameObject psc = Loop.Prefab("PSCCourse");
+		Add<CPSCMission>(psc);
+		for (int i = 0; i < 3; i++) {
+			GameObject piece = Obj("Piece" + i, psc, 0, 0.5f + i, 0);
+			piece.layer = HouseLayer;
+			Add<BoxCollider>(piece);
+			Add<Rigidbody>(piece).isKinematic = true;
+			Add<CHousePieces>(piece);
+		}
+		GameObject projector = Loop.Prefab("StoneProjector");
+		Add<Projector>(projector);
+		Add<CStoneProjector>(projector);
+		GameObject fragment = Loop.Prefab("StoneFragment");
+		Stone(fragment, projector, null);
+		Stone(Obj("Stone", psc, 4, 0.5f, 0), projector, fragment);
+		Sign(LEVELSIGN.PSC, 80, psc, MISSIONTIPS.BREAK_BUILDING, box);
+
+		// SXB: the driving pose on the trailer, then off it and parked
+		GameObject sxb = Loop.Prefab("SXBCourse");
+		GameObject trailer = Obj("Trailer", sxb, 0, 0, 0);
+		GameObject shang = Obj("Shang", sxb);
+		GameObject xia = Obj("Xia", sxb);
+		Add<CSXBController>(sxb).objectXia = xia;
+		GameObject onPose = Pose(shang, "OnTrailer", Statue(1, 1, 1), 1, MISSIONTIPS.DRIVING_POSE);
+		Add<CMoveForward>(onPose).target = trailer.transform;
+		Add<CSwitchDown>(onPose).SXBXia = xia;
+		GameObject offPose = Pose(xia, "OffTrailer", Statue(0, 0, 0), 2, MISSIONTIPS.PARKING_POSE);
+		offPose.GetComponent<CDetectPlayerStatue>().isEndStatue = true;
+		Add<CMoveBackward>(offPose).target = trailer.transform;
+		Sign(LEVELSIGN.SXB, 100, sxb, MISSIONTIPS.MOVE_BEHIND_TRAILER, box);
+
+		// SXP: the uphill pose, then the downhill pose
+		GameObject sxp = Loop.Prefab("SXPCourse");
+		GameObject slope = Pose(sxp, "Slope", Statue(0.5f, 1.5f, 0.5f), 1, MISSIONTIPS.UPHILL_POSE);
+		DETECTSTATUE down = new DETECTSTATUE();
+		down.targetStatue = Statue(1.5f, 0.5f, 1.5f);
+		down.isEndStatue = true;
+		down.adjustDistance = false;
+		slope.GetComponent<CDetectPlayerStatue>().theNextStatues = new DETECTSTATUE[] { down };
+		Sign(LEVELSIGN.SXP, 120, sxp, MISSIONTIPS.DRIVE_TO_SLOPE, box);
+	}
+
+	static CActionStatue Statue(float upper, float lower, float hand) {
+		return new CActionStatue(0, 0, 0, upper, lower, hand, 0, 0, 0);
+	}
+
+	/// <summary>A pose trigger: the machine inside it must hold the statue; a tip each two seconds.</summary>
+	static GameObject Pose(GameObject parent, string name, CActionStatue statue, int index, MISSIONTIPS tip) {
+		GameObject pose = Obj(name, parent, 0, 2, 0);
+		BoxCollider trigger = Add<BoxCollider>(pose);
+		trigger.size = new Vector3(8, 4, 8);
+		trigger.isTrigger = true;
+		CDetectPlayerStatue ds = Add<CDetectPlayerStatue>(pose);
+		ds.targetLayer = 11;
+		ds.targetStatue = statue;
+		ds.upperSubScore = ds.lowerSubScore = ds.handSubScore = -2;
+		ds.adjustDistance = false;
+		CNewMission nm = Add<CNewMission>(pose);
+		nm.index = index;
+		nm.missionTip = tip;
+		return pose;
+	}
+
+	static void Stone(GameObject stone, GameObject projector, GameObject fragment) {
+		stone.layer = HouseLayer;
+		Add<BoxCollider>(stone).size = fragment ? Vector3.one : Vector3.one * 0.5f;
+		Add<Rigidbody>(stone).isKinematic = true;
+		Add<MeshRenderer>(stone);
+		CStone cs = Add<CStone>(stone);
+		cs.projector = projector;
+		cs.stonePrefab = fragment;
+		cs.isLastStone = fragment == null;
+	}
+
+	/// <summary>A mound that colours its deep vertices and counts them.</summary>
+	static CDiggedMound DeepMound(GameObject go, int n) {
+		CDiggedMound cdm = Mound(go, n);
+		cdm.adapterDeep = true;
+		cdm.calDeepVertex = true;
+		cdm.fitDeep = 0.1f;
+		cdm.maxDeep = 0.3f;
+		return cdm;
+	}
+
+	static void BuildPenalties(GameObject flowScore) {
+		GameObject cone = Obj("Cone");
+		cone.transform.position = new Vector3(6, 2.5f, -10);
+		Add<BoxCollider>(cone);
+		Add<Rigidbody>(cone).isKinematic = true;
+		CObstacle ob = Add<CObstacle>(cone);
+		ob.subScore = -5;
+		ob.scorePrefab = flowScore;
+		GameObject wall = Obj("Wall");
+		wall.transform.position = new Vector3(-6, 2.5f, -10);
+		Add<BoxCollider>(wall);
+		COtherCollider oc = Add<COtherCollider>(wall);
+		oc.subScore = -5;
+		oc.scorePrefab = flowScore;
+		GameObject dead = Obj("DeadArea");
+		dead.layer = 2;
+		dead.transform.position = new Vector3(-20, 2, 0);
+		BoxCollider area = Add<BoxCollider>(dead);
+		area.size = new Vector3(4, 4, 4);
+		area.isTrigger = true;
+		Add<CDeadArea>(dead);
+	}
+}
