@@ -106,7 +106,12 @@ public class CTheroyTest : MonoBehaviour
         
         GUILayout.BeginArea(listArea); 
         scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(listArea.width),GUILayout.Height(listArea.height));
+        int listIndex = currentQuestionIndex;
         currentQuestionIndex = GUILayout.SelectionGrid(currentQuestionIndex, questionTitleList, 1, listStyle);  
+        if (currentQuestionIndex != listIndex)
+        {
+            needReload = true;
+        }
         // Keeps the selected entry in view, on the basis that each list row is 29 pixels tall.
         scrollPosition.y = currentQuestionIndex * 29;
         GUILayout.EndScrollView();
@@ -202,12 +207,11 @@ public class CTheroyTest : MonoBehaviour
             if (instMessagebox == null && step!=0)
             {
                 PlayAudio(selectQuestionSE);
+                int preIndex = currentQuestionIndex;
                 currentQuestionIndex+=step;
                 currentQuestionIndex = Mathf.Clamp(currentQuestionIndex,0 , testQuesions.Length-1);
-                // A reload is requested only when the index lands strictly between the ends.
-                // Reaching the first or last question by gesture keeps the old image; clicking the
-                // list does not request a reload at all.
-                if (currentQuestionIndex != 0 && currentQuestionIndex != testQuesions.Length-1)
+                // A new image is requested whenever the current question changes.
+                if (currentQuestionIndex != preIndex)
                 {
                     needReload = true;
                 }

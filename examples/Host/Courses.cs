@@ -205,7 +205,7 @@ public static partial class Levels {
 		oc.scorePrefab = flowScore;
 		GameObject dead = Obj("DeadArea");
 		dead.layer = 2;
-		dead.transform.position = new Vector3(-20, 2, 0);
+		dead.transform.position = new Vector3(-20, 2, 20);
 		BoxCollider area = Add<BoxCollider>(dead);
 		area.size = new Vector3(4, 4, 4);
 		area.isTrigger = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +8,9 @@ using UnityEngine;
 /// made inactive, filled in, then woken together, as the engine wakes a loaded scene.
 /// </summary>
 public static partial class Levels {
-	public const int MainScene = 3;
+	public const int MainScene = 3, TheoryLogin = 4, TheoryExam = 5, MainMenu = 6;
+	/// <summary>The game's data folder, copied beside the host.</summary>
+	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "data");
 
 	static readonly List<GameObject> roots = new List<GameObject>();
 
@@ -15,6 +18,8 @@ public static partial class Levels {
 	public static int Load(int index, string name) {
 		switch (index) {
 		case MainScene: BuildMainScene(); break;
+		case TheoryLogin: BuildLogin(); break;
+		case TheoryExam: BuildExam(); break;
 		default:
 			Console.WriteLine("level " + (name ?? index.ToString()) + " asked for: not built here");
 			return index;
@@ -46,6 +51,17 @@ public static partial class Levels {
 	}
 
 	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	static AudioClip Click() { return new AudioClip("click", 0.3f); }
+
+	/// <summary>The loading screen, made by the screens that leave for another level.</summary>
+	static GameObject Loading() {
+		GameObject loading = Loop.Prefab("Loading");
+		CLoading cl = Add<CLoading>(loading);
+		cl.loadingTexture = Tex("loading");
+		cl.rotateTexture = Tex("rotate");
+		return loading;
+	}
 
 	static GameObject MessageBox() {
 		GameObject box = Loop.Prefab("MessageBox");

@@ -69,6 +69,16 @@ public static partial class Levels {
 		BuildWTSF(box);
 		BuildCourses(box, flowScore, a, b);
 		BuildPenalties(flowScore);
+
+		GameObject theory = Obj("TheoryTest");
+		theory.layer = 2;
+		theory.transform.position = new Vector3(-10, 2, 0);
+		BoxCollider tt = Add<BoxCollider>(theory);
+		tt.size = new Vector3(4, 4, 4);
+		tt.isTrigger = true;
+		CTheroyTestTrigger ttt = Add<CTheroyTestTrigger>(theory);
+		ttt.messageboxPrefab = box;
+		ttt.theroyLevel = TheoryLogin;
 	}
 
 	static GameObject Machine(string name, Vector3 position, CGUITip tip, GameObject flowScore, string[] spec) {

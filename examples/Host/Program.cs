@@ -12,6 +12,7 @@ static class Program {
 	static string view = "";
 
 	static void Main(string[] args) {
+		Application.dataPath = Levels.DataPath;
 		Application.levelLoader = Levels.Load;
 		Debug.output = delegate(string line) { Console.WriteLine("log: " + line); };
 		Application.Load(args.Length > 0 ? int.Parse(args[0]) : Levels.MainScene, null);
@@ -54,7 +55,7 @@ static class Program {
 	/// of the active GUIText and TextMesh objects; then the machine's pose when it changed.
 	/// </summary>
 	static void Print() {
-		List<string> now = new List<string>(GUI.shown);
+		List<string> now = GUI.shown.FindAll(delegate(string s) { return s != ""; });
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) if (t.enabled && t.text != "") now.Add(t.text);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh))) if (t.text != "") now.Add(t.text);
 		List<string> gone = new List<string>(screen);

@@ -5,10 +5,16 @@ using UnityEngine;
 /// The host's main scene, loaded as the game loads it, and the player's steps through it.
 /// </summary>
 static class MainScene {
-	public static CMainSceneController Load() {
+	/// <summary>Starts the game at the level, with the host's data folder.</summary>
+	public static void Load(int level) {
 		Loop.Reset();
+		Application.dataPath = Levels.DataPath;
 		Application.levelLoader = Levels.Load;
-		Application.Load(Levels.MainScene, null);
+		Application.Load(level, null);
+	}
+
+	public static CMainSceneController Load() {
+		Load(Levels.MainScene);
 		Loop.Step();
 		return CMainSceneController.instance;
 	}
