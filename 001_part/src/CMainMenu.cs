@@ -77,6 +77,56 @@ public class CMainMenu : MonoBehaviour
 		// qualityIndex is used as an index into the six quality labels in ShowImpact.
 		qualityIndex=(int)QualitySettings.currentLevel;
 	}
+	//背景，三个按钮选择页面，当前页面，应用和取消
+	void OnGUI()
+	{
+		buttonRect=COperationDetails.PixelRect(buttonPrecentSize);
+		windowPixelRect=COperationDetails.PixelRect(windowPercentSize);
+		GUI.skin=skin;
+		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),bgTexture,ScaleMode.StretchToFill);
+		GUILayout.BeginArea(buttonRect);
+		if(GUILayout.Button(new GUIContent(CResource.ID_STRING_CONFIG_RESOLUTION,configureTexture,"configure")))
+		{
+			PlayAudio(mouseClick);
+			currOpera=CURROPER.CONFIGURE;
+		}
+		if(GUILayout.Button(new GUIContent(CResource.ID_STRING_CONFIG_IMPACT,impactTexture,"impact")))
+		{
+			PlayAudio(mouseClick);
+			currOpera=CURROPER.IMPACT;
+		}
+		if(GUILayout.Button(new GUIContent(CResource.ID_STRING_CONFIG_OPERATION,operationTexture,"operation")))
+		{
+			PlayAudio(mouseClick);
+			currOpera=CURROPER.OPERATION;
+		}
+		GUILayout.FlexibleSpace();
+		if(GUILayout.Button(new GUIContent(CResource.ID_STRING_CONFIG_SAVE,okTexture,"ok")))
+		{
+			PlayAudio(mouseClick);
+			Apply();
+		}
+		if(GUILayout.Button(new GUIContent(CResource.ID_STRING_CANCEL,cancelTexture,"cancel")))
+		{
+			PlayAudio(mouseClick);
+			Cancel();
+		}
+		//鼠标移到新的按钮上时的音效
+		if(GUI.tooltip.Length!=0 && GUI.tooltip!=preToolTip)
+		{
+			PlayAudio(mouseMove);
+			preToolTip=GUI.tooltip;
+		}
+		GUILayout.EndArea();
+		GUILayout.BeginArea(windowPixelRect);
+		switch(currOpera)
+		{
+		case CURROPER.CONFIGURE:ShowResolutions();break;
+		case CURROPER.IMPACT:ShowImpact();break;
+		case CURROPER.OPERATION:ShowOperation();break;
+		}
+		GUILayout.EndArea();
+	}
 	//在ongui里实现gui，菜单上面的三个按钮
 	void ShowResolutions()
 	{

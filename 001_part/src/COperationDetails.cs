@@ -36,6 +36,8 @@ public class COperationDetails : MonoBehaviour{
 	}
 	// Called repeatly, create gui
 	private void OnGUI () {
+		buttonRect = PixelRect(buttonPrecentSize);
+		windowPixelRect = PixelRect(windowPercentSize);
 		GUI.skin = skin;
 		//rect of menu background texture
 		Rect center = new Rect(0,0,Screen.width,Screen.height);
@@ -93,6 +95,12 @@ public class COperationDetails : MonoBehaviour{
 		// with the area ending at y=400 it moves between 405 and 415.
 		tipRect.y = windowPixelRect.y + windowPixelRect.height + 10 + 5*Mathf.Sin(8*Time.time);
 		GUI.DrawTexture(tipRect,tipTexture);
+	}//end function
+	
+	//rect in percent of the screen to pixels
+	public static Rect PixelRect(Rect percent){
+		return new Rect(percent.x*Screen.width/100f, percent.y*Screen.height/100f,
+		                percent.width*Screen.width/100f, percent.height*Screen.height/100f);
 	}//end function
 	
 	//function to playe audio

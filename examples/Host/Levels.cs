@@ -8,7 +8,8 @@ using UnityEngine;
 /// made inactive, filled in, then woken together, as the engine wakes a loaded scene.
 /// </summary>
 public static partial class Levels {
-	public const int MainScene = 3, TheoryLogin = 4, TheoryExam = 5, MainMenu = 6;
+	public const int Splash = 0, OperationDetails = 1, Configuration = 2, MainScene = 3, TheoryLogin = 4, TheoryExam = 5,
+		MainMenu = 6, Practice = 7, Menu = 9, LoadingLevel = 10;
 	/// <summary>The game's data folder, copied beside the host.</summary>
 	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "data");
 
@@ -16,10 +17,18 @@ public static partial class Levels {
 
 	/// <summary>Builds the asked level when it is known; returns its number.</summary>
 	public static int Load(int index, string name) {
+		if (name == "Practice") index = Practice;
 		switch (index) {
+		case Splash: BuildSplash(); break;
+		case OperationDetails: BuildOperationDetails(); break;
+		case Configuration: BuildConfiguration(); break;
 		case MainScene: BuildMainScene(); break;
 		case TheoryLogin: BuildLogin(); break;
 		case TheoryExam: BuildExam(); break;
+		case MainMenu: BuildMenu<MainMenu>("MainMenu"); break;
+		case Practice: BuildMenu<PracticeMenu>("PracticeMenu"); break;
+		case Menu: BuildMenu<Menu>("Menu"); break;
+		case LoadingLevel: BuildLoading(); break;
 		default:
 			Console.WriteLine("level " + (name ?? index.ToString()) + " asked for: not built here");
 			return index;

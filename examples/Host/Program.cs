@@ -15,7 +15,7 @@ static class Program {
 		Application.dataPath = Levels.DataPath;
 		Application.levelLoader = Levels.Load;
 		Debug.output = delegate(string line) { Console.WriteLine("log: " + line); };
-		Application.Load(args.Length > 0 ? int.Parse(args[0]) : Levels.MainScene, null);
+		Application.Load(args.Length > 0 ? int.Parse(args[0]) : Levels.OperationDetails, null);
 		Loop.Step();
 		Print();
 		string line;

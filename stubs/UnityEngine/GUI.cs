@@ -46,7 +46,7 @@ namespace UnityEngine {
 		public GUIContent(string text, Texture image, string tooltip) { this.text = text; this.image = image; this.tooltip = tooltip; }
 
 		/// <summary>What the screen shows of it: its text, or the name of its image.</summary>
-		internal string Shown { get { return !string.IsNullOrEmpty(text) ? text : image ? "[" + image.name + "]" : null; } }
+		internal string Shown { get { return !string.IsNullOrEmpty(text) ? text : image && image.name != "" ? "[" + image.name + "]" : null; } }
 	}
 
 	public sealed class GUILayoutOption { }

@@ -64,6 +64,7 @@ namespace UnityEngine {
 			Screen.Reset();
 			Physics.Reset();
 			Application.Reset();
+			QualitySettings.currentLevel = QualityLevel.Good;
 			Debug.logged.Clear();
 		}
 
