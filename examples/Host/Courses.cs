@@ -200,6 +200,7 @@ public static partial class Levels {
 		GameObject wall = Obj("Wall");
 		wall.transform.position = new Vector3(-6, 2.5f, -10);
 		Add<BoxCollider>(wall);
+		Add<CCollideSign>(wall).objRenderer = Add<MeshRenderer>(wall);
 		COtherCollider oc = Add<COtherCollider>(wall);
 		oc.subScore = -5;
 		oc.scorePrefab = flowScore;

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static partial class Levels {
 	public const int Splash = 0, OperationDetails = 1, Configuration = 2, MainScene = 3, TheoryLogin = 4, TheoryExam = 5,
-		MainMenu = 6, Practice = 7, Menu = 9, LoadingLevel = 10;
+		MainMenu = 6, Practice = 7, VideoGallery = 8, Menu = 9, LoadingLevel = 10;
 	/// <summary>The game's data folder, copied beside the host.</summary>
 	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "data");
 
@@ -25,8 +25,9 @@ public static partial class Levels {
 		case MainScene: BuildMainScene(); break;
 		case TheoryLogin: BuildLogin(); break;
 		case TheoryExam: BuildExam(); break;
-		case MainMenu: BuildMenu<MainMenu>("MainMenu"); break;
-		case Practice: BuildMenu<PracticeMenu>("PracticeMenu"); break;
+		case MainMenu: BuildMainMenu(); break;
+		case Practice: Add<QuitApplication>(BuildMenu<PracticeMenu>("PracticeMenu").gameObject).messageBoxPrefab = MessageBox(); break;
+		case VideoGallery: BuildGallery(); break;
 		case Menu: BuildMenu<Menu>("Menu"); break;
 		case LoadingLevel: BuildLoading(); break;
 		default:

@@ -79,6 +79,8 @@ public static partial class Levels {
 		CTheroyTestTrigger ttt = Add<CTheroyTestTrigger>(theory);
 		ttt.messageboxPrefab = box;
 		ttt.theroyLevel = TheoryLogin;
+		BuildPrompts(box);
+		BuildEffects();
 	}
 
 	static GameObject Machine(string name, Vector3 position, CGUITip tip, GameObject flowScore, string[] spec) {

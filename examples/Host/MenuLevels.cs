@@ -37,6 +37,13 @@ public static partial class Levels {
 		od.movieTexture = new MovieTexture();
 		od.movieTexture.name = "operationMovie";
 		Add<CCameraFade>(details).fadeLength = 1;
+		GameObject sound = Obj("BackgroundSound");
+		Add<AudioSource>(sound).loop = true;
+		Add<CLoadAudio>(sound).dir = "sound";
+		Add<CDontDestroy>(sound);
+		CBetaTimer beta = Add<CBetaTimer>(details);
+		beta.betatime = 1800;
+		beta.messageBoxPrefab = MessageBox();
 	}
 
 	static void BuildConfiguration() {
@@ -70,6 +77,14 @@ public static partial class Levels {
 		typeof(T).GetField("topTexture").SetValue(m, Tex("menuTop"));
 		typeof(T).GetField("detailTextures").SetValue(m, new Texture[] { Tex("detail1"), Tex("detail2"), Tex("detail3") });
 		return m;
+	}
+
+	static void BuildMainMenu() {
+		GameObject menu = BuildMenu<MainMenu>("MainMenu").gameObject;
+		QuitApplication quit = Add<QuitApplication>(menu);
+		quit.messageBoxPrefab = MessageBox();
+		quit.exitApplication = true;
+		Add<CReplaceMouse>(menu).icon = Tex("cursor");
 	}
 
 	static void BuildLoading() {
