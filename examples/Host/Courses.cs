@@ -204,12 +204,6 @@ public static partial class Levels {
 		COtherCollider oc = Add<COtherCollider>(wall);
 		oc.subScore = -5;
 		oc.scorePrefab = flowScore;
-		GameObject dead = Obj("DeadArea");
-		dead.layer = 2;
-		dead.transform.position = new Vector3(-20, 2, 20);
-		BoxCollider area = Add<BoxCollider>(dead);
-		area.size = new Vector3(4, 4, 4);
-		area.isTrigger = true;
-		Add<CDeadArea>(dead);
+		Add<CDeadArea>(Trigger("DeadArea", new Vector3(-20, 2, 20), Vector3.one * 4));
 	}
 }

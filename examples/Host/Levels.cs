@@ -54,6 +54,17 @@ public static partial class Levels {
 		return go;
 	}
 
+	/// <summary>A trigger area, on the layer that rays and touches ignore.</summary>
+	static GameObject Trigger(string name, Vector3 position, Vector3 size) {
+		GameObject t = Obj(name);
+		t.layer = 2;
+		t.transform.position = position;
+		BoxCollider c = Add<BoxCollider>(t);
+		c.size = size;
+		c.isTrigger = true;
+		return t;
+	}
+
 	static Texture2D Tex(string name) {
 		Texture2D t = new Texture2D(64, 64);
 		t.name = name;
@@ -67,10 +78,15 @@ public static partial class Levels {
 	/// <summary>The loading screen, made by the screens that leave for another level.</summary>
 	static GameObject Loading() {
 		GameObject loading = Loop.Prefab("Loading");
-		CLoading cl = Add<CLoading>(loading);
+		LoadingScreen(loading);
+		return loading;
+	}
+
+	static CLoading LoadingScreen(GameObject go) {
+		CLoading cl = Add<CLoading>(go);
 		cl.loadingTexture = Tex("loading");
 		cl.rotateTexture = Tex("rotate");
-		return loading;
+		return cl;
 	}
 
 	static GameObject MessageBox() {

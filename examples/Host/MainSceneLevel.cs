@@ -70,13 +70,7 @@ public static partial class Levels {
 		BuildCourses(box, flowScore, a, b);
 		BuildPenalties(flowScore);
 
-		GameObject theory = Obj("TheoryTest");
-		theory.layer = 2;
-		theory.transform.position = new Vector3(-10, 2, 0);
-		BoxCollider tt = Add<BoxCollider>(theory);
-		tt.size = new Vector3(4, 4, 4);
-		tt.isTrigger = true;
-		CTheroyTestTrigger ttt = Add<CTheroyTestTrigger>(theory);
+		CTheroyTestTrigger ttt = Add<CTheroyTestTrigger>(Trigger("TheoryTest", new Vector3(-10, 2, 0), Vector3.one * 4));
 		ttt.messageboxPrefab = box;
 		ttt.theroyLevel = TheoryLogin;
 		BuildPrompts(box);
@@ -265,12 +259,7 @@ public static partial class Levels {
 	/// course stands at x 30.
 	/// </summary>
 	static CLevelSign Sign(LEVELSIGN level, float z, GameObject course, MISSIONTIPS tip, GameObject box) {
-		GameObject sign = Obj(level + "Sign");
-		sign.layer = 2;
-		sign.transform.position = new Vector3(22, 2, z);
-		BoxCollider trigger = Add<BoxCollider>(sign);
-		trigger.size = new Vector3(24, 20, 16);
-		trigger.isTrigger = true;
+		GameObject sign = Trigger(level + "Sign", new Vector3(22, 2, z), new Vector3(24, 20, 16));
 		CLevelSign ls = Add<CLevelSign>(sign);
 		ls.ls = level;
 		ls.levelObjectPrefab = course;

@@ -89,9 +89,7 @@ public static partial class Levels {
 
 	static void BuildLoading() {
 		GameObject loading = Obj("Loading");
-		CLoading cl = Add<CLoading>(loading);
-		cl.loadingTexture = Tex("loading");
-		cl.rotateTexture = Tex("rotate");
+		CLoading cl = LoadingScreen(loading);
 		cl.startLoading = true;
 		cl.nextLevel = MainMenu;
 		cl.delay = 2;

@@ -19,35 +19,26 @@ public static partial class Levels {
 
 	/// <summary>Triggers behind the second machine (x -10 and -20) and before it (x 8 and 16).</summary>
 	static void BuildPrompts(GameObject box) {
-		CVideoPlayerTrigger gallery = Add<CVideoPlayerTrigger>(Trigger("VideoGallery", -10, -30, 4));
+		CVideoPlayerTrigger gallery = Add<CVideoPlayerTrigger>(Trigger("VideoGallery", new Vector3(-10, 2, -30), Vector3.one * 4));
 		gallery.messageboxPrefab = box;
 		gallery.nextLevel = VideoGallery;
 
 		GameObject videoCamera = Loop.Prefab("VideoCamera");
 		Add<Camera>(videoCamera);
 		Add<CVideoGUI>(videoCamera);
-		CVideoTrigger video = Add<CVideoTrigger>(Trigger("Video", -20, -30, 4));
+		CVideoTrigger video = Add<CVideoTrigger>(Trigger("Video", new Vector3(-20, 2, -30), Vector3.one * 4));
 		video.filePath = "/video/lesson1.ogv";
 		video.videoCamera = videoCamera;
 		video.messageboxPrefab = box;
 
-		CDoorCollider door = Add<CDoorCollider>(Trigger("Gate", 8, -30, 4));
+		CDoorCollider door = Add<CDoorCollider>(Trigger("Gate", new Vector3(8, 2, -30), Vector3.one * 4));
 		door.item = CDoorCollider.ITEM.EXECISE;
 		door.messageBoxPrefab = box;
 		door.leftDoor = Door("LeftDoor", -33, 1);
 		door.rightDoor = Door("RightDoor", -27, -1);
-		Add<CCollideLoadLevel>(Trigger("ExerciseArea", 16, -30, 4)).levelName = "Practice";
+		Add<CCollideLoadLevel>(Trigger("ExerciseArea", new Vector3(16, 2, -30), Vector3.one * 4)).levelName = "Practice";
 	}
 
-	static GameObject Trigger(string name, float x, float z, float size) {
-		GameObject t = Obj(name);
-		t.layer = 2;
-		t.transform.position = new Vector3(x, 2, z);
-		BoxCollider c = Add<BoxCollider>(t);
-		c.size = Vector3.one * size;
-		c.isTrigger = true;
-		return t;
-	}
 
 	static CDoor Door(string name, float z, float turn) {
 		GameObject d = Obj(name);
