@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum KeyCode { None, Return, Escape, Space, N, Y }
+	public enum KeyCode { Return, N }
 	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
 
 	public static class Time {
@@ -200,9 +200,8 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random random = new System.Random();
+		static readonly System.Random random = new System.Random();
 
-		public static int seed { set { random = new System.Random(value); } }
 		public static float value { get { return (float)random.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }

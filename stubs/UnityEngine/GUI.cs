@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TextAnchor { MiddleLeft, MiddleCenter }
+	public enum ScaleMode { StretchToFill, ScaleToFit }
 
 	[Serializable]
 	public class GUIStyleState {
@@ -38,7 +38,6 @@ namespace UnityEngine {
 		public string text = "";
 		public Texture image;
 		public string tooltip = "";
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }

@@ -36,7 +36,6 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 		public float length;
 		public bool isReadyToPlay = true;
-		public AudioClip() { }
 		public AudioClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
@@ -151,13 +150,6 @@ namespace UnityEngine {
 			if (this.clip == null) this.clip = clip;
 		}
 
-		public bool isPlaying {
-			get {
-				foreach (AnimationState s in states) if (s.enabled) return true;
-				return false;
-			}
-		}
-
 		public bool Play() {
 			if (states.Count == 0) return false;
 			states[0].enabled = true;
@@ -218,10 +210,6 @@ namespace UnityEngine {
 				instanced = true;
 				return sharedMesh;
 			}
-			set {
-				sharedMesh = value;
-				instanced = true;
-			}
 		}
 	}
 
@@ -251,10 +239,6 @@ namespace UnityEngine {
 				if (!instanced) sharedMaterial = sharedMaterial == null ? new Material() : (Material)sharedMaterial.CopyAsset();
 				instanced = true;
 				return sharedMaterial;
-			}
-			set {
-				sharedMaterial = value;
-				instanced = true;
 			}
 		}
 	}

@@ -67,9 +67,6 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true) {
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool inScene) {
 			this.name = name;
@@ -214,7 +211,6 @@ namespace UnityEngine {
 			return routine == null ? null : Loop.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Loop.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Loop.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { Loop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.AddInvoke(this, methodName, time, repeatRate); }

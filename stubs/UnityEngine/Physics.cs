@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Collider : Component {
 		static int count;
@@ -112,10 +112,6 @@ namespace UnityEngine {
 			get { return transform.rotation; }
 			set { transform.rotation = value; }
 		}
-		public Vector3 position {
-			get { return transform.position; }
-			set { transform.position = value; }
-		}
 
 		public void MoveRotation(Quaternion rot) { rotation = rot; }
 
@@ -123,8 +119,7 @@ namespace UnityEngine {
 		public void AddForce(Vector3 f, ForceMode mode) {
 			if (isKinematic) return;
 			if (mode == ForceMode.Force) force += f;
-			else if (mode == ForceMode.Acceleration) force += f * mass;
-			else velocity += mode == ForceMode.Impulse ? f / mass : f;
+			else velocity += f / mass;
 		}
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
 
@@ -132,8 +127,7 @@ namespace UnityEngine {
 		public void AddTorque(Vector3 t, ForceMode mode) {
 			if (isKinematic) return;
 			if (mode == ForceMode.Force) torque += t;
-			else if (mode == ForceMode.Acceleration) torque += t * mass;
-			else angularVelocity += mode == ForceMode.Impulse ? t / mass : t;
+			else angularVelocity += t / mass;
 		}
 		public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
 
