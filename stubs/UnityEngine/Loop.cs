@@ -203,7 +203,7 @@ namespace UnityEngine {
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation) {
 			GameObject source = original as GameObject;
 			if (original is Component) source = ((Component)original).gameObject;
-			if (source == null) return Serializer.CopyAsset(original);
+			if (source == null) return original.CopyAsset();
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceComparer.Instance);
 			GameObject copy = Serializer.CloneTree(source, map);
 			copy.name = source.name + "(Clone)";

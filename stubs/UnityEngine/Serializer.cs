@@ -50,8 +50,6 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static Object CopyAsset(Object original) { return original.CopyAsset(); }
-
 		/// <summary>
 		/// Copies a game object with its children and components, out of the scene; references
 		/// inside the copied tree point at the copies.

@@ -10,8 +10,7 @@ public class CourseTests {
 		CActionController cac = MainScene.Run();
 		CLevelSign sign = MainScene.Sign(LEVELSIGN.WTSF);
 		sign.totalScore = 300;
-		cac.transform.position = sign.respawn.position;
-		Loop.Step(2);
+		MainScene.DriveInto(sign.respawn);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains(CResource.ID_STRING_WTSF, GUI.shown);
 		MainScene.Answer(true);

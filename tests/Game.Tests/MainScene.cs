@@ -38,10 +38,15 @@ static class MainScene {
 	/// <summary>Drives into the level's sign and answers OK: the course's objects.</summary>
 	public static GameObject Enter(LEVELSIGN level) {
 		CLevelSign sign = Sign(level);
-		Player().transform.position = sign.respawn.position;
-		Loop.Step();
+		DriveInto(sign.respawn);
 		Answer(true);
 		return sign.levelObjectInst;
+	}
+
+	/// <summary>Puts the machine at the place and steps until a trigger there has asked.</summary>
+	public static void DriveInto(Component place) {
+		Player().transform.position = place.transform.position;
+		Loop.Step(2);
 	}
 
 	public static CLevelSign Sign(LEVELSIGN level) {

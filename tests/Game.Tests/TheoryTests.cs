@@ -58,9 +58,8 @@ public class TheoryTests {
 
 	[Fact]
 	public void TheTriggerAsksAndTheLoginStartsTheExam() {
-		CActionController cac = MainScene.Run();
-		cac.transform.position = MainScene.Find<CTheroyTestTrigger>().transform.position;
-		Loop.Step(2);
+		MainScene.Run();
+		MainScene.DriveInto(MainScene.Find<CTheroyTestTrigger>());
 		Assert.Contains(CResource.ID_STRING_TEST_TIP, GUI.shown);
 		MainScene.Answer(true);
 		Assert.Equal(Levels.TheoryLogin, Application.loadedLevel);

@@ -17,9 +17,8 @@ public class VideoAndPromptTests {
 
 	[Fact]
 	public void TheGalleryPlaysTheChosenVideoStopsItAndQuitsToTheMainMenu() {
-		CActionController cac = MainScene.Run();
-		cac.transform.position = MainScene.Find<CVideoPlayerTrigger>().transform.position;
-		Loop.Step(2);
+		MainScene.Run();
+		MainScene.DriveInto(MainScene.Find<CVideoPlayerTrigger>());
 		Assert.Contains(CResource.ID_STRING_VIDEOPLAYER, GUI.shown);
 		MainScene.Answer(true);
 		Assert.Equal(Levels.VideoGallery, Application.loadedLevel);
@@ -52,10 +51,9 @@ public class VideoAndPromptTests {
 
 	[Fact]
 	public void TheSceneVideoPlaysOverTheStoppedCamerasUntilVertical() {
-		CActionController cac = MainScene.Run();
+		MainScene.Run();
 		GameObject main = CMainSceneController.instance.mainCamera;
-		cac.transform.position = MainScene.Find<CVideoTrigger>().transform.position;
-		Loop.Step(2);
+		MainScene.DriveInto(MainScene.Find<CVideoTrigger>());
 		Assert.Contains(CResource.ID_STRING_VIDEO, GUI.shown);
 		MainScene.Answer(true);
 		Assert.False(main.activeSelf);
@@ -121,8 +119,7 @@ public class VideoAndPromptTests {
 	public void TheGateOpensBothDoorsAndTheExerciseAreaLoadsItsLevel() {
 		CActionController cac = MainScene.Run();
 		CDoorCollider gate = MainScene.Find<CDoorCollider>();
-		cac.transform.position = gate.transform.position;
-		Loop.Step(2);
+		MainScene.DriveInto(gate);
 		Assert.Contains(CResource.ID_STRING_EXECISE, GUI.shown);
 		MainScene.Answer(true);
 		Assert.True(gate == null);
