@@ -5,12 +5,13 @@ using UnityEngine;
 /// them, and the obstacles beside the road.
 /// </summary>
 public static partial class Levels {
-	public const int HouseLayer = 13;
+	public const int HouseLayer = 13, TruckLayer = 14;
 
 	/// <summary>The machine's PMZP digger and breaker hammer, shown only in their courses.</summary>
 	static void MachineTools(GameObject m, GameObject lower, GameObject bucket, GameObject flowScore) {
 		CPlayerLevelObjects plo = m.GetComponent<CPlayerLevelObjects>();
-		GameObject pmzp = Obj("PMZPDigger", bucket, 0, -0.5f, 0);
+		// on the lower arm where the bucket is, so that the bucket's return leaves it off
+		GameObject pmzp = Obj("PMZPDigger", lower, 1.5f, -2, 0);
 		pmzp.transform.localEulerAngles = new Vector3(0, 0, 90);
 		PMZPDigger pd = Add<PMZPDigger>(pmzp);
 		pd.rayLength = 3;
@@ -38,46 +39,52 @@ public static partial class Levels {
 	}
 
 	static void BuildCourses(GameObject box, GameObject flowScore, params GameObject[] machines) {
-		// WTZC: a truck to load, and a path car on its loop
+		// WTZC: a truck to load, a mound beside it, and a path car on its loop
 		GameObject wtzc = Loop.Prefab("WTZCCourse");
-		CWTZCMission zc = Add<CWTZCMission>(Obj("Mission", wtzc));
+		CWTZCMission zc = Add<CWTZCMission>(WorkPlace(wtzc));
 		zc.missionTip = MISSIONTIPS.LOAD_TRUCKS;
 		zc.numCar = 1;
+		Mound(Obj("Mound", wtzc, -1, 0, -5), 5);
 		GameObject truck = Obj("Truck", wtzc, 0, 1, 0);
-		Add<Rigidbody>(truck).isKinematic = true;
+		Body(truck, 50).isKinematic = true;
 		GameObject truckBody = Obj("TruckBody", truck);
-		truckBody.layer = (int)LAYER.CAR;
+		truckBody.layer = TruckLayer;
 		Add<BoxCollider>(truckBody).size = new Vector3(3, 1, 2);
 		CLoadDirtCar load = Add<CLoadDirtCar>(truck);
-		load.cdm = Mound(Obj("TruckLoad", truck, 0, 0.5f, 0), 3);
+		load.cdm = Mound(Obj("TruckLoad", truck, 0, 0.5f, 0), 4);
 		load.cmp = Add<CMissionProgress>(Obj("TruckProgress", truck, 0, 3, 0));
 		load.cmp.progressTransform = Obj("Bar", load.cmp.gameObject).transform;
-		load.maxLoad = 0.5f;
+		load.maxLoad = 0.4f;
 		load.mission = zc;
-		load.fl = Wheel(truck, 1, 1);
-		load.fr = Wheel(truck, 1, -1);
-		load.bl = Wheel(truck, -1, 1);
-		load.br = Wheel(truck, -1, -1);
+		load.fl = Wheel(truck, -1, 1);
+		load.fr = Wheel(truck, 1, 1);
+		load.bl = Wheel(truck, -1, -1);
+		load.br = Wheel(truck, 1, -1);
 		GameObject car = Obj("PathCar", wtzc, 8, 1, 0);
-		Add<BoxCollider>(car).size = new Vector3(3, 1, 2);
+		Add<BoxCollider>(car).size = new Vector3(2, 1, 3);
+		Body(car, 10);
 		CPathCar pc = Add<CPathCar>(car);
 		pc.pathNodes = new CPathNode[3];
+		Vector3[] nodes = { new Vector3(8, 0, 0), new Vector3(8, 0, 14), new Vector3(18, 0, 7) };
 		for (int i = 0; i < 3; i++) {
 			pc.pathNodes[i] = new CPathNode();
-			pc.pathNodes[i].node = Obj("Node" + i, wtzc, 8 + 4 * i, 0, 10 * i);
+			pc.pathNodes[i].node = Obj("Node" + i, wtzc, nodes[i].x, nodes[i].y, nodes[i].z);
 		}
-		pc.loadDirtNodeIndex = 2;
+		// once round the loop, then it waits at the load node
+		pc.loadDirtNodeIndex = 0;
 		pc.motorTorque = 10;
 		pc.projectPlane = new Vector3(1, 0, 1);
 		pc.CarsStatue = CPathCar.CARSSTATUE.FINDNEXTNODE;
-		pc.fl = Wheel(car, 1, 1);
-		pc.fr = Wheel(car, 1, -1);
-		pc.bl = Wheel(car, -1, 1);
-		pc.br = Wheel(car, -1, -1);
-		GameObject exit = Obj("Exit", wtzc, -4, 2, 0);
+		pc.fl = Wheel(car, -1, 1);
+		pc.fr = Wheel(car, 1, 1);
+		pc.bl = Wheel(car, -1, -1);
+		pc.br = Wheel(car, 1, -1);
+		GameObject exit = Obj("Exit", wtzc, 0, 1, 6);
 		exit.layer = 2;
-		Add<BoxCollider>(exit).isTrigger = true;
-		Add<CResetCar>(exit).carLayer = (int)LAYER.CAR;
+		BoxCollider exitBox = Add<BoxCollider>(exit);
+		exitBox.size = new Vector3(4, 2, 2);
+		exitBox.isTrigger = true;
+		Add<CResetCar>(exit).carLayer = TruckLayer;
 		Sign(LEVELSIGN.WTZC, 20, wtzc, MISSIONTIPS.MOVE_TO_WORKSITE, box);
 
 		// WGSP: a ditch dug too deep costs points
@@ -97,7 +104,9 @@ public static partial class Levels {
 		pmc.scorePrefab = flowScore;
 		Add<AudioSource>(pmzp).clip = new AudioClip("tooDeep", 0.5f);
 		CDiggedMound plane = DeepMound(Obj("Plane", pmzp), 13);
+		plane.maxDeep = 0.15f;
 		GameObject pm = Obj("Mission", pmzp, 0, 2, 0);
+		pm.layer = 2;
 		BoxCollider pmt = Add<BoxCollider>(pm);
 		pmt.size = new Vector3(13, 4, 13);
 		pmt.isTrigger = true;
@@ -119,28 +128,35 @@ public static partial class Levels {
 		Add<CStoneProjector>(projector);
 		GameObject fragment = Loop.Prefab("StoneFragment");
 		Stone(fragment, projector, null);
-		Stone(Obj("Stone", psc, 4, 0.5f, 0), projector, fragment);
+		Stone(Obj("Stone", psc, -4, 1, 0), projector, fragment);
 		Sign(LEVELSIGN.PSC, 80, psc, MISSIONTIPS.BREAK_BUILDING, box);
 
 		// SXB: the driving pose on the trailer, then off it and parked
 		GameObject sxb = Loop.Prefab("SXBCourse");
-		GameObject trailer = Obj("Trailer", sxb, 0, 0, 0);
+		// the marks where the machine stands on the trailer and behind it, at its height
+		GameObject trailer = Obj("Trailer", sxb, 0, 1.5f, 0);
+		GameObject behind = Obj("Behind", sxb, -3, 1.5f, 0);
 		GameObject shang = Obj("Shang", sxb);
 		GameObject xia = Obj("Xia", sxb);
+		GameObject park = Obj("Park", sxb);
+		park.active = false;
 		Add<CSXBController>(sxb).objectXia = xia;
 		GameObject onPose = Pose(shang, "OnTrailer", Statue(1, 1, 1), 1, MISSIONTIPS.DRIVING_POSE);
 		Add<CMoveForward>(onPose).target = trailer.transform;
 		Add<CSwitchDown>(onPose).SXBXia = xia;
-		GameObject offPose = Pose(xia, "OffTrailer", Statue(0, 0, 0), 2, MISSIONTIPS.PARKING_POSE);
-		offPose.GetComponent<CDetectPlayerStatue>().isEndStatue = true;
-		Add<CMoveBackward>(offPose).target = trailer.transform;
+		GameObject offPose = Pose(xia, "OffTrailer", Statue(1, 1, 1), 2, MISSIONTIPS.MOVE_OFF_TRAILER);
+		Add<CMoveBackward>(offPose).target = behind.transform;
+		Add<CDetectDistance>(offPose);
+		Add<CSwitchDown>(offPose).SXBXia = park;
+		GameObject parkPose = Pose(park, "Parking", Statue(0, 0, 0), 3, MISSIONTIPS.PARKING_POSE);
+		parkPose.GetComponent<CDetectPlayerStatue>().isEndStatue = true;
 		Sign(LEVELSIGN.SXB, 100, sxb, MISSIONTIPS.MOVE_BEHIND_TRAILER, box);
 
 		// SXP: the uphill pose, then the downhill pose
 		GameObject sxp = Loop.Prefab("SXPCourse");
-		GameObject slope = Pose(sxp, "Slope", Statue(0.5f, 1.5f, 0.5f), 1, MISSIONTIPS.UPHILL_POSE);
+		GameObject slope = Pose(sxp, "Slope", Statue(0.5f, 0.5f, 0.5f), 1, MISSIONTIPS.UPHILL_POSE);
 		DETECTSTATUE down = new DETECTSTATUE();
-		down.targetStatue = Statue(1.5f, 0.5f, 1.5f);
+		down.targetStatue = Statue(-1, 1, 1);
 		down.isEndStatue = true;
 		down.adjustDistance = false;
 		slope.GetComponent<CDetectPlayerStatue>().theNextStatues = new DETECTSTATUE[] { down };
@@ -154,6 +170,7 @@ public static partial class Levels {
 	/// <summary>A pose trigger: the machine inside it must hold the statue; a tip each two seconds.</summary>
 	static GameObject Pose(GameObject parent, string name, CActionStatue statue, int index, MISSIONTIPS tip) {
 		GameObject pose = Obj(name, parent, 0, 2, 0);
+		pose.layer = 2;
 		BoxCollider trigger = Add<BoxCollider>(pose);
 		trigger.size = new Vector3(8, 4, 8);
 		trigger.isTrigger = true;
@@ -168,9 +185,19 @@ public static partial class Levels {
 		return pose;
 	}
 
+	/// <summary>A rigidbody whose centre of mass is at its wheels' height.</summary>
+	static Rigidbody Body(GameObject go, float mass) {
+		Rigidbody rb = Add<Rigidbody>(go);
+		rb.mass = mass;
+		rb.drag = 1;
+		rb.angularDrag = 5;
+		rb.centerOfMass = new Vector3(0, -1, 0);
+		return rb;
+	}
+
 	static void Stone(GameObject stone, GameObject projector, GameObject fragment) {
 		stone.layer = HouseLayer;
-		Add<BoxCollider>(stone).size = fragment ? Vector3.one : Vector3.one * 0.5f;
+		Add<BoxCollider>(stone).size = fragment ? new Vector3(1, 2, 1) : Vector3.one * 0.5f;
 		Add<Rigidbody>(stone).isKinematic = true;
 		Add<MeshRenderer>(stone);
 		CStone cs = Add<CStone>(stone);

@@ -20,12 +20,12 @@ public static partial class Levels {
 		Add<CQuitLevel>(gc).messageBoxPrefab = box;
 
 		GameObject ground = Obj("Ground");
-		ground.transform.position = new Vector3(0, -0.5f, 0);
-		Add<BoxCollider>(ground).size = new Vector3(200, 1, 200);
+		ground.transform.position = new Vector3(0, -0.5f, 25);
+		Add<BoxCollider>(ground).size = new Vector3(200, 1, 250);
 
-		GameObject a = Machine("XE60", new Vector3(0, 1.5f, 0), tip, flowScore,
+		GameObject a = Machine("XE60", new Vector3(0, 1.5f, 0), false, tip, flowScore,
 			new string[] { "XE60", "5800kg", "36.8kW", "0.22m3", "4.2/2.5km/h", "6150mm", "3850mm", "5830mm", "4120mm", "5800/1920/2580mm" });
-		GameObject b = Machine("XE215", new Vector3(0, 1.5f, -30), tip, flowScore,
+		GameObject b = Machine("XE215", new Vector3(0, 1.5f, -30), true, tip, flowScore,
 			new string[] { "XE215", "21500kg", "110kW", "1.0m3", "5.5/3.3km/h", "9900mm", "6670mm", "9610mm", "6870mm", "9600/2990/2980mm" });
 		cmsc.players = new GameObject[] { a, b };
 
@@ -77,12 +77,13 @@ public static partial class Levels {
 		BuildEffects();
 	}
 
-	static GameObject Machine(string name, Vector3 position, CGUITip tip, GameObject flowScore, string[] spec) {
+	/// <summary>A machine; its bucket feels the ground in a sphere, or along a capsule.</summary>
+	static GameObject Machine(string name, Vector3 position, bool capsule, CGUITip tip, GameObject flowScore, string[] spec) {
 		GameObject m = Obj(name);
 		m.layer = 11;
 		m.transform.position = position;
 		Rigidbody rb = Add<Rigidbody>(m);
-		rb.mass = 10;
+		rb.mass = 1000;
 		rb.drag = 3;
 		rb.angularDrag = 10;
 		Add<BoxCollider>(m).size = new Vector3(4, 2, 3);
@@ -118,8 +119,16 @@ public static partial class Levels {
 		cac.bSphere = Obj("BackGuide", m, -2, -1, 0);
 		Add<CPlayerScore>(m).flowScorePrefab = flowScore;
 		CPlayerLevelObjects plo = Add<CPlayerLevelObjects>(m);
-		plo.wtsfNeedActive = new GameObject[] { Obj("WTSFGuide", m, 0, 3, 0) };
+		// what the digging courses' missions see arrive, on a layer of its own
+		GameObject car = Obj("CarCollider", m);
+		car.layer = (int)LAYER.CAR;
+		BoxCollider carBox = Add<BoxCollider>(car);
+		carBox.size = new Vector3(4, 2, 3);
+		carBox.isTrigger = true;
+		car.active = false;
+		plo.wtsfNeedActive = new GameObject[] { Obj("WTSFGuide", m, 0, 3, 0), car };
 		plo.wtsfNeedActive[0].active = false;
+		plo.wtzcNeedActive = new GameObject[] { car };
 
 		CSpecialPoint sp = Add<CSpecialPoint>(m);
 		sp.selectCameraPoint = Obj("SelectCameraPoint", m, -8, 4, -8).transform;
@@ -139,16 +148,20 @@ public static partial class Levels {
 		walk.rightWheelSE = walk.rightWheels.GetComponent<AudioSource>();
 		walk.leftFrocePoint = Obj("LeftForce", m, 0, -1, 1.2f).transform;
 		walk.rightFrocePoint = Obj("RightForce", m, 0, -1, -1.2f).transform;
-		walk.animWalkFactor = 10;
-		walk.animRotationFActor = 10;
+		walk.animWalkFactor = 1000;
+		walk.animRotationFActor = 1000;
 
 		GameObject body = Obj("Body", m, 0, 1, 0);
 		Add<CExecuteRotation>(body);
-		GameObject upper = Arm(body, "UpperArm", PART.UPPER, 1.5f, 0.5f);
-		GameObject lower = Arm(upper, "LowerArm", PART.LOWER, 2, 1);
-		GameObject bucket = Arm(lower, "Bucket", PART.HAND, 1.5f, -1.5f);
+		// the arms' angles about z: the boom from -2 (on the ground, only its last 0.2 near it) to
+		// 1 (lifted), the lower arm and the bucket from 0 to 1 (tilted out)
+		GameObject upper = Arm(body, "UpperArm", PART.UPPER, 1.5f, 0.5f,
+			new Keyframe(-2, -25), new Keyframe(-1.8f, -15), new Keyframe(0, 5), new Keyframe(1, 25));
+		GameObject lower = Arm(upper, "LowerArm", PART.LOWER, 2, 1, new Keyframe(0, 0), new Keyframe(1, 60));
+		GameObject bucket = Arm(lower, "Bucket", PART.HAND, 1.5f, -1.5f, new Keyframe(0, -20), new Keyframe(1, 70));
 		Add<BoxCollider>(bucket).size = new Vector3(1, 1, 1);
-		Add<CTouchTerrain>(bucket).layerMask = 1;
+		if (capsule) Add<CCapTouchTerrain>(bucket).layerMask = 1;
+		else Add<CTouchTerrain>(bucket).layerMask = 1;
 		Add<CDirtCollideTip>(bucket);
 
 		GameObject digger = Obj("Digger", bucket, 0, -0.5f, 0);
@@ -186,12 +199,15 @@ public static partial class Levels {
 		return anim;
 	}
 
-	static GameObject Arm(GameObject parent, string name, PART part, float x, float y) {
+	static GameObject Arm(GameObject parent, string name, PART part, float x, float y, params Keyframe[] keys) {
 		GameObject arm = Obj(name, parent, x, y, 0);
 		arm.layer = 9;
 		Add<AudioSource>(arm).clip = new AudioClip("limit", 0.5f);
+		AnimationCurve curve = new AnimationCurve(keys);
+		arm.transform.localEulerAngles = new Vector3(0, 0, curve.Evaluate(0));
 		AnimationClip clip = new AnimationClip();
-		clip.length = 2;
+		clip.length = 1;
+		clip.SetCurve("", typeof(Transform), "localEulerAngles.z", curve);
 		Add<Animation>(arm).AddClip(clip, "Default");
 		Add<CExecuteAction>(arm).part = part;
 		return arm;
@@ -221,12 +237,23 @@ public static partial class Levels {
 		Add<GUIText>(run.timer);
 		run.robbitAndTor = Obj("RobbitAndTor", hud);
 		Add<GUITexture>(run.robbitAndTor);
-		run.robbitTexture = Tex("robbit");
-		run.robbitGlowTexture = Tex("robbitGlow");
-		run.torrTexture = Tex("tortoise");
+		CShowRobbitOrW rw = Add<CShowRobbitOrW>(run.robbitAndTor);
+		run.robbitTexture = rw.robbitTexture = Tex("robbit");
+		run.robbitGlowTexture = rw.robbitGlowTexture = Tex("robbitGlow");
+		run.torrTexture = rw.torrTexture = Tex("tortoise");
 		run.operSpeed = Obj("OperSpeed", hud);
 		Add<GUITexture>(run.operSpeed);
 		run.operSpeedTextures = new Texture[] { Tex("speed1"), Tex("speed2"), Tex("speed3") };
+
+		// the display scripts read the machine when they wake: at the run's start, when the HUD
+		// shows its parts
+		Add<CShowTimer>(run.timer);
+		Add<CShowSpeed>(run.operSpeed).operSpeedTextures = run.operSpeedTextures;
+		Add<CShowPoint>(Obj("Pointer", run.titlebg)).pointerTexture = Tex("bodyPointer");
+		GameObject load = Obj("Load", run.titlebg);
+		Add<GUIText>(load);
+		Add<CShowMass>(load);
+		run.titlebg.active = run.timer.active = run.robbitAndTor.active = run.operSpeed.active = false;
 
 		GameObject hydraSafe = Obj("HydraSafe", run.titlebg);
 		Add<GUITexture>(hydraSafe);
@@ -247,8 +274,9 @@ public static partial class Levels {
 		GameObject progress = Obj("Progress", course, 0, 3, 0);
 		CMissionProgress cmp = Add<CMissionProgress>(progress);
 		cmp.progressTransform = Obj("Bar", progress).transform;
-		CWTSFMission mission = Add<CWTSFMission>(Obj("Mission", course));
+		CWTSFMission mission = Add<CWTSFMission>(WorkPlace(course));
 		mission.missionTip = MISSIONTIPS.DIG_DIRT;
+		mission.dirtFactor = 1;
 		mission.cdm = cdm;
 		mission.cmp = cmp;
 		Sign(LEVELSIGN.WTSF, 0, course, MISSIONTIPS.MOVE_TO_WORKSITE, box);
@@ -269,6 +297,17 @@ public static partial class Levels {
 		ls.missionTip = tip;
 		ls.messageBoxPrefab = box;
 		return ls;
+	}
+
+	/// <summary>A mission's trigger where the machine stands to work, 5 before the course.</summary>
+	static GameObject WorkPlace(GameObject course) {
+		GameObject m = Obj("Mission", course);
+		m.layer = 2;
+		BoxCollider c = Add<BoxCollider>(m);
+		c.center = new Vector3(-5, 2, 0);
+		c.size = new Vector3(4, 4, 4);
+		c.isTrigger = true;
+		return m;
 	}
 
 	/// <summary>A mound: an n x n grid of vertices a unit apart, 0.5 high.</summary>

@@ -112,8 +112,52 @@ namespace UnityEngine {
 		public void Dispose() { }
 	}
 
+	public struct Keyframe {
+		public float time;
+		public float value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	/// <summary>Keys in time order, linear between them and held past the ends.</summary>
+	public class AnimationCurve {
+		public Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+
+		public float Evaluate(float time) {
+			if (keys.Length == 0) return 0;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+				if (time < keys[i].time)
+					return Mathf.Lerp(keys[i - 1].value, keys[i].value, (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time));
+			return keys[keys.Length - 1].value;
+		}
+	}
+
 	public class AnimationClip : Object {
 		public float length = 1f;
+		readonly List<KeyValuePair<string, AnimationCurve>> curves = new List<KeyValuePair<string, AnimationCurve>>();
+
+		/// <summary>Only the local rotation about z ("localEulerAngles.z") is animated here.</summary>
+		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) {
+			if (type == typeof(Transform) && propertyName == "localEulerAngles.z")
+				curves.Add(new KeyValuePair<string, AnimationCurve>(relativePath, curve));
+		}
+
+		/// <summary>Puts the curves' values at the time on the transforms they animate.</summary>
+		internal void Sample(Transform root, float time) {
+			foreach (KeyValuePair<string, AnimationCurve> c in curves) {
+				Transform t = root;
+				foreach (string name in c.Key.Split('/')) {
+					if (name == "" || t == null) continue;
+					Transform found = null;
+					foreach (Transform child in t) if (child.name == name) found = child;
+					t = found;
+				}
+				if (t == null) continue;
+				Vector3 e = t.localEulerAngles;
+				t.localRotation = Quaternion.Euler(e.x, e.y, c.Value.Evaluate(time));
+			}
+		}
 	}
 
 	[Serializable]
@@ -123,6 +167,7 @@ namespace UnityEngine {
 		public float speed = 1f;
 		public float time;
 		public bool enabled;
+		internal AnimationClip clip;
 
 		public float normalizedTime {
 			get { return length == 0 ? 0 : time / length; }
@@ -130,7 +175,10 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Named states; while a state plays its time advances by speed times deltaTime.</summary>
+	/// <summary>
+	/// Named states; while a state plays its time advances by speed times deltaTime, and its clip's
+	/// curves are put on the transforms at that time.
+	/// </summary>
 	public class Animation : Behaviour {
 		public AnimationClip clip;
 		public List<AnimationState> states = new List<AnimationState>();
@@ -146,6 +194,7 @@ namespace UnityEngine {
 			AnimationState s = new AnimationState();
 			s.name = newName;
 			s.length = clip.length;
+			s.clip = clip;
 			states.Add(s);
 			if (this.clip == null) this.clip = clip;
 		}
@@ -164,7 +213,11 @@ namespace UnityEngine {
 		}
 
 		internal void Advance(float deltaTime) {
-			foreach (AnimationState s in states) if (s.enabled) s.time += s.speed * deltaTime;
+			foreach (AnimationState s in states) {
+				if (!s.enabled) continue;
+				s.time += s.speed * deltaTime;
+				s.clip.Sample(transform, s.time);
+			}
 		}
 	}
 

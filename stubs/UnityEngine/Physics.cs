@@ -94,6 +94,26 @@ namespace UnityEngine {
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// A grounded wheel pushes its body along its heading (forward turned by steerAngle) with
+		/// motorTorque / radius; its brakeTorque takes from that and holds the body's motion along
+		/// the heading back. A wheel that drives or steers also keeps its place on the body from
+		/// sliding across its heading, so that a steered body turns.
+		/// </summary>
+		internal void Drive(float dt) {
+			Rigidbody rb = attachedRigidbody;
+			if (!rb || rb.isKinematic || !isGrounded) return;
+			Vector3 heading = Quaternion.AngleAxis(steerAngle, transform.up) * transform.forward;
+			rb.AddForce(heading * Mathf.Sign(motorTorque) * Mathf.Max(0, Mathf.Abs(motorTorque) - brakeTorque) / radius);
+			float stop = brakeTorque / radius / rb.mass * dt;
+			rb.velocity -= heading * Mathf.Clamp(Vector3.Dot(rb.velocity, heading), -stop, stop);
+			if (steerAngle == 0 && motorTorque == 0) return;
+			Vector3 side = Vector3.Cross(transform.up, heading);
+			Vector3 r = transform.position - rb.transform.TransformPoint(rb.centerOfMass);
+			float slip = Vector3.Dot(rb.velocity + Vector3.Cross(rb.angularVelocity, r), side);
+			rb.AddForceAtPosition(-side * slip * rb.mass / dt / (2 + 2 * r.sqrMagnitude), transform.position);
+		}
 	}
 
 	public class Rigidbody : Component {
@@ -286,6 +306,7 @@ namespace UnityEngine {
 		/// overlap go to both objects.
 		/// </summary>
 		internal static void Simulate(float dt) {
+			foreach (Object o in Object.FindObjectsOfType(typeof(WheelCollider))) if (((WheelCollider)o).enabled) ((WheelCollider)o).Drive(dt);
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody))) ((Rigidbody)o).Integrate(dt);
 			List<Collider> all = Colliders();
 			Bounds[] boxes = new Bounds[all.Count];

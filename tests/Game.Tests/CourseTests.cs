@@ -49,11 +49,11 @@ public class CourseTests {
 		MainScene.Run();
 		GameObject course = MainScene.Enter(LEVELSIGN.WTSF);
 		CWTSFMission mission = MainScene.Find<CWTSFMission>();
-		mission.cdm.addedDirt = 1.1f;
+		mission.cdm.addedDirt = 0.11f;
 		Loop.Step(2);
 		Assert.Equal(0.5f, mission.cmp.progress, 4);
 		Assert.Equal(0.5f, mission.cmp.progressTransform.localScale.x, 4);
-		mission.cdm.addedDirt = 2.3f;
+		mission.cdm.addedDirt = 0.23f;
 		Loop.Step();
 		Assert.True(course == null);
 		Assert.Equal(LEVELSIGN.KDZ, CMainSceneController.instance.currentLevel);
@@ -65,10 +65,32 @@ public class CourseTests {
 		GameObject course = MainScene.Enter(LEVELSIGN.WTSF);
 		CWTSFMission mission = MainScene.Find<CWTSFMission>();
 		mission.nextMissionPrefab = Loop.Prefab("NextMission");
-		mission.cdm.addedDirt = 2.3f;
+		mission.cdm.addedDirt = 0.23f;
 		Loop.Step();
 		Assert.True(mission == null);
 		Assert.True(Has(course, "NextMission(Clone)"));
+	}
+
+	[Fact]
+	public void DirtDugBesideTheTruckAndPouredIntoItLoadsIt() {
+		MainScene.Run();
+		Input.PressButton("HydraSafe");
+		MainScene.Enter(LEVELSIGN.WTZC);
+		CLoadDirtCar truck = MainScene.Find<CLoadDirtCar>();
+		Transform machine = MainScene.Player().transform;
+		machine.position = new Vector3(24.5f, 1.5f, 15);
+		Input.SetAxis("UpperArm", -1);
+		Loop.Step(300);
+		Input.SetAxis("UpperArm", 1);
+		Loop.Step(250);
+		Input.SetAxis("UpperArm", 0);
+		machine.position = new Vector3(24.5f, 1.5f, 20);
+		Loop.Step(2);
+		Assert.Contains(CResource.ID_STRING_MISSION_TARGET2 + "装满1车土", GUI.shown);
+		Input.SetAxis("HandArm", 1);
+		Loop.Step(100);
+		Assert.Equal(5 * 0.2f * 0.22f, truck.cdm.addedDirt, 4);
+		Assert.Equal(100, MainScene.Score());
 	}
 
 	[Fact]
@@ -90,28 +112,32 @@ public class CourseTests {
 	}
 
 	[Fact]
-	public void APathCarDrivesToAFreeNodeAndWaitsAtATakenOne() {
+	public void APathCarDrivesRoundItsLoopAndWaitsAtTheLoadNode() {
 		MainScene.Run();
 		MainScene.Enter(LEVELSIGN.WTZC);
 		CPathCar car = MainScene.Find<CPathCar>();
-		car.pathNodes[2].notEmpty = true;
-		Loop.Step(2);
-		Assert.Equal(CPathCar.CARSSTATUE.MOVING, car.CarsStatue);
-		Assert.Equal(car.motorTorque, car.bl.motorTorque);
-		Assert.True(car.fr.steerAngle > 0);
-		car.transform.position = car.pathNodes[1].node.transform.position;
-		Loop.Step(3);
-		Assert.Equal(CPathCar.CARSSTATUE.WAITING, car.CarsStatue);
+		float[] nearest = { float.MaxValue, float.MaxValue, float.MaxValue };
+		for (int i = 0; i < 1000 && car.CarsStatue != CPathCar.CARSSTATUE.WAITING; i++) {
+			Loop.Step();
+			for (int n = 0; n < 3; n++) nearest[n] = Mathf.Min(nearest[n], (car.pathNodes[n].node.transform.position - car.transform.position).sqrMagnitude);
+		}
+		Assert.True(nearest[1] <= car.distanceThreshold && nearest[2] <= car.distanceThreshold);
+		Assert.Equal(0, car.currentNodeIndex);
+		Vector3 at = car.transform.position;
+		Loop.Step(50);
+		Assert.True((car.pathNodes[0].node.transform.position - car.transform.position).sqrMagnitude <= car.distanceThreshold);
+		Assert.True((car.transform.position - at).magnitude < 0.5f);
 		Assert.Equal(100f, car.bl.brakeTorque);
 	}
 
 	[Fact]
-	public void TheExitRemovesTheCarThatReachesIt() {
+	public void ATruckDrivingIntoTheExitIsRemoved() {
 		MainScene.Run();
 		MainScene.Enter(LEVELSIGN.WTZC);
 		CLoadDirtCar truck = MainScene.Find<CLoadDirtCar>();
-		truck.transform.position = MainScene.Find<CResetCar>().transform.position;
-		Loop.Step(2);
+		truck.rigidbody.isKinematic = false;
+		truck.carStatue = CLoadDirtCar.CARSTATUE.MOVING;
+		for (int i = 0; i < 300 && truck != null; i++) Loop.Step();
 		Assert.True(truck == null);
 	}
 
@@ -171,6 +197,8 @@ public class CourseTests {
 		Hammer(hammer, bottom);
 		for (int i = 0; i < 200 && course != null; i++) Loop.Step();
 		Assert.True(course == null);
+		Assert.True(MainScene.Part("Bucket").activeSelf);
+		Assert.False(MainScene.Part("PMZPDigger").activeSelf);
 	}
 
 	/// <summary>Holds the hammer over the piece until its hp is gone.</summary>
@@ -185,10 +213,13 @@ public class CourseTests {
 	public void ASlantedHammerGivesTheVerticalTipAndItsDeduction() {
 		MainScene.Run();
 		MainScene.Enter(LEVELSIGN.PSC);
-		GameObject hammer = MainScene.Part("PoShuiAxe");
-		hammer.transform.root.rigidbody.isKinematic = true;
-		hammer.transform.localEulerAngles = new Vector3(0, 0, 90);
-		MainScene.Place(hammer, MainScene.Find<CStone>().transform.position + new Vector3(1.5f, 0, 0));
+		MainScene.Player().transform.position = new Vector3(18.5f, 1.5f, 80);
+		Input.PressButton("HydraSafe");
+		Input.SetAxis("UpperArm", -1);
+		Input.SetAxis("LowerArm", -1);
+		Loop.Step(300);
+		Input.SetAxis("UpperArm", 0);
+		Input.SetAxis("LowerArm", 0);
 		Input.PressButton("PoShui");
 		Loop.Step(105);
 		Assert.Equal(95, MainScene.Score());
@@ -234,20 +265,19 @@ public class CourseTests {
 		Loop.Step(2);
 		Assert.Contains(CResource.missionNo[1] + CResource.strMissionTips[(int)MISSIONTIPS.UPHILL_POSE], GUI.shown);
 		Assert.Equal(94, MainScene.Score());
-		MainScene.Hold(0.5f, 1.5f, 0.5f);
+		MainScene.Hold(0.5f, 0.5f, 0.5f);
 		Loop.Step(101);
-		Assert.Equal(1.5f, pose.targetStatue.upperTime);
-		MainScene.Hold(1.5f, 0.5f, 1.5f);
+		Assert.Equal(-1f, pose.targetStatue.upperTime);
+		MainScene.Hold(-1, 1, 1);
 		Loop.Step(101);
 		Assert.True(course == null);
 	}
 
 	[Fact]
-	public void WrongPartsCostEachIntervalAndTheRightPoseSwitchesDown() {
+	public void WrongPartsCostEachIntervalAndTheRightPosesLeadOffTheTrailerToParking() {
 		MainScene.Run();
 		GameObject course = MainScene.Enter(LEVELSIGN.SXB);
-		GameObject on = MainScene.Child(course.transform, "OnTrailer");
-		MainScene.Player().transform.position = on.transform.position + new Vector3(-2, -0.5f, 0);
+		MainScene.Player().transform.position = MainScene.Child(course.transform, "Trailer").transform.position;
 		Loop.Step(2);
 		Assert.Equal(94, MainScene.Score());
 		Assert.Contains(CResource.ID_STRING_OPEN_DABI, GUI.shown);
@@ -258,8 +288,14 @@ public class CourseTests {
 		Loop.Step(101);
 		Assert.False(MainScene.Child(course.transform, "Shang").activeSelf);
 		Assert.True(MainScene.Child(course.transform, "Xia").activeSelf);
-		Assert.Contains(CResource.ID_STRING_SXB_MOVEFORWARD, GUI.shown);
+		Assert.DoesNotContain(CResource.ID_STRING_SXB_MOVEFORWARD, GUI.shown);
 		Loop.Step(2);
-		Assert.Contains(CResource.missionNo[2] + CResource.strMissionTips[(int)MISSIONTIPS.PARKING_POSE], GUI.shown);
+		Assert.Contains(CResource.missionNo[2] + CResource.strMissionTips[(int)MISSIONTIPS.MOVE_OFF_TRAILER], GUI.shown);
+		Assert.Contains(CResource.ID_STRING_SXB_MOVEBACKWARD, GUI.shown);
+		Loop.Step(2);
+		Assert.Contains(CResource.missionNo[3] + CResource.strMissionTips[(int)MISSIONTIPS.PARKING_POSE], GUI.shown);
+		MainScene.Hold(0, 0, 0);
+		Loop.Step(101);
+		Assert.True(course == null);
 	}
 }

@@ -2,15 +2,23 @@ using UnityEngine;
 using Xunit;
 
 public class DiggingTests {
-	/// <summary>In the WTSF course, with the bucket tilted 60 degrees and the digger 1 above the mound.</summary>
-	static CDigger OverTheMound(out CDiggedMound mound) {
+	/// <summary>In the WTSF course, the machine driven to its work place, the lock off.</summary>
+	static CDigger AtTheMound(out CDiggedMound mound) {
 		MainScene.Run();
+		Input.PressButton("HydraSafe");
 		MainScene.Enter(LEVELSIGN.WTSF);
+		MainScene.Player().transform.position = new Vector3(25, 1.5f, 0);
+		Loop.Step(2);
 		mound = MainScene.Find<CDiggedMound>();
-		CDigger digger = MainScene.Find<CDigger>();
-		digger.transform.parent.localEulerAngles = new Vector3(0, 0, 60);
-		MainScene.Place(digger.gameObject, mound.transform.position + new Vector3(0, 1.5f, 0));
-		return digger;
+		return MainScene.Find<CDigger>();
+	}
+
+	/// <summary>Holds the arm's axis for the frames.</summary>
+	static void Move(string axis, float value, int frames) {
+		Input.SetAxis(axis, value);
+		Loop.Step(frames);
+		Input.SetAxis(axis, 0);
+		Loop.Step();
 	}
 
 	static float Lowest(CDiggedMound mound) {
@@ -20,61 +28,61 @@ public class DiggingTests {
 	}
 
 	[Fact]
-	public void TheTiltedBucketDigsTheMoundAndFillsUntilFull() {
+	public void TheLoweredBoomSlowsOnTheGroundAndDigsTheMoundUntilTheBucketIsFull() {
 		CDiggedMound mound;
-		CDigger digger = OverTheMound(out mound);
+		CDigger digger = AtTheMound(out mound);
 		CActionController cac = MainScene.Player().GetComponent<CActionController>();
-		GameObject mass = new GameObject("mass");
-		mass.AddComponent<GUIText>();
-		mass.AddComponent<CShowMass>();
-		Loop.Step(2);
+		Assert.Contains(GUI.shown, s => s.StartsWith(CResource.ID_STRING_MISSION_TARGET2 + "从指定位置挖0.22"));
+		Input.SetAxis("UpperArm", -1);
+		for (int i = 0; i < 300 && !digger.dirts[0].active; i++) Loop.Step();
 		Assert.True(Lowest(mound) < 0.5f);
-		Assert.True(digger.dirts[0].active);
-		Assert.False(digger.dirts[1].active);
-		Assert.True(cac.dirtAmount > 0);
+		Assert.False(digger.dirts[4].active);
 
-		Loop.Step(60);
-		Assert.True(digger.isFull);
+		for (int i = 0; i < 300 && !digger.isFull; i++) Loop.Step();
+		Loop.Step();
 		Assert.True(digger.dirts[4].active);
 		Assert.Equal(5 * 0.2f * 0.22f, cac.dirtAmount, 4);
 		Assert.Contains(CResource.ID_STRING_DIRTFULL, GUI.shown);
-		Assert.StartsWith("0.2", mass.guiText.text);
+		Loop.Step(150);
+		Assert.Equal(0.2f, cac.actionFactor);
+		Assert.Contains(MainScene.Texts(), t => t.StartsWith("0.2") && t.EndsWith("M3"));
 	}
 
 	[Fact]
-	public void AwayFromTheMoundTheTiltedBucketPoursOntoIt() {
+	public void RaisedAndTiltedOverTheMoundTheBucketPoursAndTheNextLoadCompletes() {
 		CDiggedMound mound;
-		CDigger digger = OverTheMound(out mound);
-		Loop.Step(60);
-		digger.transform.root.position += new Vector3(0, 5, 0);
-		Loop.Step(2);
-		Assert.False(digger.dirts[4].active);
-		Assert.True(digger.dirts[0].active);
-		Assert.True(mound.addedDirt > 0);
-		Loop.Step(40);
+		CDigger digger = AtTheMound(out mound);
+		GameObject course = CMainSceneController.instance.levelSignObject.GetComponent<CLevelSign>().levelObjectInst;
+		Move("UpperArm", -1, 300);
+		Move("UpperArm", 1, 250);
+		Move("HandArm", 1, 100);
 		Assert.False(digger.dirts[0].active);
 		Assert.Equal(0f, MainScene.Player().GetComponent<CActionController>().dirtAmount);
 		Assert.Equal(100, MainScene.Score());
+		Move("HandArm", -1, 100);
+		Move("UpperArm", -1, 300);
+		Assert.True(course == null);
 	}
 
 	[Fact]
-	public void PouringOverNothingOrWhereItCannotChargesTheWrongPlace() {
+	public void PouringOverBareGroundOrWhereItCannotCosts() {
 		CDiggedMound mound;
-		CDigger digger = OverTheMound(out mound);
+		CDigger digger = AtTheMound(out mound);
 		Transform machine = digger.transform.root;
-		Loop.Step(60);
-		machine.position += new Vector3(0, 5, 6);
-		Loop.Step(2);
+		Move("UpperArm", -1, 300);
+		Move("UpperArm", 1, 250);
+		machine.position -= new Vector3(6, 0, 0);
+		Move("HandArm", 1, 100);
 		Assert.Equal(95, MainScene.Score());
 		Assert.Contains(CResource.ID_STRING_WRONG_PLACE, GUI.shown);
-		Assert.Contains(Object.FindObjectsOfType(typeof(TextMesh)), t => ((TextMesh)t).text == "-5$");
+		Assert.True(MainScene.ShowsText("-5$"));
 
-		Loop.Step(40);
-		machine.position -= new Vector3(0, 5, 6);
-		Loop.Step(60);
+		Move("HandArm", -1, 100);
+		machine.position += new Vector3(6, 0, 0);
+		Move("UpperArm", -1, 300);
+		Move("UpperArm", 1, 250);
 		mound.cannotPour = true;
-		machine.position += new Vector3(0, 5, 0);
-		Loop.Step(2);
+		Move("HandArm", 1, 100);
 		Assert.Equal(90, MainScene.Score());
 	}
 }

@@ -2,12 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class HudTests {
-	static Texture2D Tex(string name) {
-		Texture2D t = new Texture2D(8, 8);
-		t.name = name;
-		return t;
-	}
-
 	[Fact]
 	public void TheRunHudShowsScoreTimerTitleSpeedsPointerAndFadingTips() {
 		CActionController cac = MainScene.Run();
@@ -35,35 +29,23 @@ public class HudTests {
 	}
 
 	[Fact]
-	public void TheShowScriptsFollowTheMachine() {
+	public void TheShowScriptsWakeWithTheRunAndFollowTheMachine() {
+		MainScene.Load();
+		Assert.True(MainScene.Find<CShowTimer>() == null);
 		CActionController cac = MainScene.Run();
-		GameObject hud = new GameObject("hud");
-		hud.active = false;
-		hud.AddComponent<GUIText>();
-		hud.AddComponent<CShowTimer>();
-		hud.AddComponent<CShowPoint>().pointerTexture = Tex("point");
-		hud.AddComponent<CLittleView>();
-		GameObject speed = new GameObject("speed");
-		speed.transform.parent = hud.transform;
-		speed.AddComponent<GUITexture>();
-		speed.AddComponent<CShowSpeed>().operSpeedTextures = new Texture[] { Tex("s1"), Tex("s2"), Tex("s3") };
-		GameObject walk = new GameObject("walk");
-		walk.transform.parent = hud.transform;
-		walk.AddComponent<GUITexture>();
-		CShowRobbitOrW rw = walk.AddComponent<CShowRobbitOrW>();
-		rw.torrTexture = Tex("tortoise");
-		hud.active = true;
-
 		CMainSceneController.instance.AdjustTimer(61, 0);
 		Input.PressButton("HydraSafe");
 		Input.PressButton("SwitchWalkSpeed");
 		Loop.Step();
 		Input.ReleaseButton("SwitchWalkSpeed");
 		Loop.Step(2);
-		Assert.Equal("01:01", hud.guiText.text);
-		Assert.Equal("s" + (cac.operSpeedIndex + 1), speed.guiTexture.texture.name);
-		Assert.Same(rw.torrTexture, walk.guiTexture.texture);
-		Assert.Contains("[point]", GUI.shown);
+		Assert.Equal("01:01", MainScene.Find<CShowTimer>().guiText.text);
+		CShowSpeed speed = MainScene.Find<CShowSpeed>();
+		Assert.Same(speed.operSpeedTextures[cac.operSpeedIndex], speed.guiTexture.texture);
+		CShowRobbitOrW rw = MainScene.Find<CShowRobbitOrW>();
+		Assert.Same(rw.torrTexture, rw.guiTexture.texture);
+		Assert.Contains("[bodyPointer]", GUI.shown);
+		Assert.Contains(MainScene.Find<CShowMass>().guiText.text, new[] { "0.00M3", "0.01M3" });
 		Assert.Contains(CResource.ID_STRING_DIRVERCAMERA, GUI.shown);
 		CMainSceneController.instance.mainCamera.tag = "DirverCamera";
 		Loop.Step();

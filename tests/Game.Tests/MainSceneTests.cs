@@ -27,7 +27,7 @@ public class MainSceneTests {
 		CActionController cac = MainScene.Run();
 		CMainSceneController cmsc = CMainSceneController.instance;
 		CLevelSign sign = (CLevelSign)Object.FindObjectOfType(typeof(CLevelSign));
-		cac.transform.position = sign.transform.position;
+		cac.transform.position = sign.respawn.position;
 		Loop.Step();
 		MainScene.Answer(true);
 		Assert.Equal(LEVELSIGN.WTSF, cmsc.currentLevel);

@@ -62,12 +62,13 @@ public class MachineTests {
 		CActionController cac = MainScene.Run();
 		Input.PressButton("HydraSafe");
 		Input.SetAxis("UpperArm", 1);
-		for (int i = 0; i < 200 && cac.statue.upperTime < 2f; i++) Loop.Step();
+		for (int i = 0; i < 200 && cac.statue.upperTime < 1f; i++) Loop.Step();
 		Loop.Step();
 		Assert.True(MainScene.Part("UpperArm").GetComponent<AudioSource>().isPlaying);
 		Assert.True(cac.rigidbody.angularVelocity.magnitude > 0);
 		Loop.Step(10);
-		Assert.Equal(2f, cac.statue.upperTime);
+		Assert.Equal(1f, cac.statue.upperTime);
+		Assert.Equal(25f, MainScene.Part("UpperArm").transform.localEulerAngles.z, 3);
 	}
 
 	[Fact]
@@ -140,10 +141,14 @@ public class MachineTests {
 	}
 
 	[Fact]
-	public void ACapsuleAlongAPartTouchesTheGroundToo() {
-		CActionController cac = MainScene.Run();
-		MainScene.Find<CTouchTerrain>().enabled = false;
-		MainScene.Part("LowerArm").AddComponent<CCapTouchTerrain>().layerMask = 1;
+	public void TheSecondMachinesBucketTouchesTheGroundAlongACapsule() {
+		MainScene.Load();
+		MainScene.Tap("BodyRotate", 1);
+		MainScene.Tap("UpperArm", 1);
+		Loop.Step(2);
+		CActionController cac = MainScene.Player().GetComponent<CActionController>();
+		Assert.True(MainScene.Part("Bucket").GetComponent<CCapTouchTerrain>() != null);
+		Assert.True(MainScene.Part("Bucket").GetComponent<CTouchTerrain>() == null);
 		Loop.Step(2);
 		Assert.Equal(1f, cac.actionFactor);
 		cac.transform.position -= new Vector3(0, 3, 0);
