@@ -76,6 +76,8 @@ public class CDigger : MonoBehaviour {
 		}
 		public void Reset(){
 			totalDirts=-1f;
+			isFull = false;
+			transform.root.SendMessage("DirtAmount",0);
 			foreach (GameObject g in dirts){
 				g.active = false;
 			}

@@ -106,6 +106,7 @@ public class CLevelSign : MonoBehaviour {
 	}
 	
 	public void		ResetLevel(){
+		levelStart = false;
 		if( levelObjectInst )
 		{
 			// Children get Reset before destruction so they can restore state first.

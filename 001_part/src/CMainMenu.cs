@@ -239,6 +239,7 @@ public class CMainMenu : MonoBehaviour
 		Screen.SetResolution(Screen.resolutions[resIndex].width,
 		                     Screen.resolutions[resIndex].height,true);
 		QualitySettings.currentLevel=(QualityLevel)qualityIndex;
+		CXML.SaveResolutoin(Screen.resolutions[resIndex].width,Screen.resolutions[resIndex].height);
 	}
 	//取消点击事件
 	void Cancel()

@@ -40,12 +40,7 @@ public class CPathCar : MonoBehaviour {
 				break;
 			case CARSSTATUE.FINDNEXTNODE:
 				// Wraps to node 0 after the last node, so the path is a loop.
-				currentNodeIndex ++ ;
-				if (currentNodeIndex >=pathNodes.Length)
-				{
-					currentNodeIndex = 0;
-				}
-				targetNode = pathNodes[currentNodeIndex];
+				targetNode = pathNodes[(currentNodeIndex + 1) % pathNodes.Length];
 				if (!targetNode.notEmpty)
 				{
 					CarsStatue = CARSSTATUE.MOVING;
@@ -60,6 +55,7 @@ public class CPathCar : MonoBehaviour {
 				// The node being left is marked free as soon as the car moves on.
 				pathNodes[currentNodeIndex].notEmpty = false;
 				if (MoveTo (ref targetNode)){
+					currentNodeIndex = System.Array.IndexOf(pathNodes, targetNode);
 					if (targetNode == pathNodes[loadDirtNodeIndex])
 					{
 						CarsStatue = CARSSTATUE.WAITING;

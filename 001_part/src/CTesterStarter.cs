@@ -30,7 +30,7 @@ public class CTesterStarter : MonoBehaviour
     
     private float scaleFactor = 0.1f;
     
-    private string studentNO = "";
+    public static string studentNO = "";
     private string password = "";
     
     private Rect tipRect;

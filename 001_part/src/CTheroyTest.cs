@@ -249,6 +249,7 @@ public class CTheroyTest : MonoBehaviour
             CTestResulter resulterController = instTesterResult.GetComponent(typeof(CTestResulter)) as CTestResulter;
             // Elapsed seconds: the starting time minus the time that remains.
             resulterController.time = totalTime - time;
+            resulterController.studentNo = CTesterStarter.studentNO;
             int score = 0;
             // A question scores only on an exact index match, so an unanswered question (-1) never
             // scores.

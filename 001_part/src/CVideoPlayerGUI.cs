@@ -137,8 +137,9 @@ public class CVideoPlayerGUI:MonoBehaviour{
 			}
 		}
 		
-		// Selection input is ignored during the first delayTime seconds after the level loads.
-		if(Time.timeSinceLevelLoad<delayTime){
+		// Selection input is ignored during the first delayTime seconds after the level loads, and
+		// while the quit box is open, which reads it.
+		if(Time.timeSinceLevelLoad<delayTime || instMessagebox!=null){
 			return;
 		}
 		

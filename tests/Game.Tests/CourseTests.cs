@@ -57,6 +57,9 @@ public class CourseTests {
 		Loop.Step();
 		Assert.True(course == null);
 		Assert.Equal(LEVELSIGN.KDZ, CMainSceneController.instance.currentLevel);
+		MainScene.Player().transform.position = new Vector3(0, 1.5f, 0);
+		Loop.Step();
+		Assert.Equal(100, MainScene.Score());
 	}
 
 	[Fact]
@@ -128,6 +131,24 @@ public class CourseTests {
 		Assert.True((car.pathNodes[0].node.transform.position - car.transform.position).sqrMagnitude <= car.distanceThreshold);
 		Assert.True((car.transform.position - at).magnitude < 0.5f);
 		Assert.Equal(100f, car.bl.brakeTorque);
+	}
+
+	[Fact]
+	public void APathCarWaitsAtItsNodeUntilTheNodeAheadFrees() {
+		MainScene.Run();
+		GameObject course = MainScene.Sign(LEVELSIGN.WTZC).levelObjectPrefab;
+		MainScene.Child(course.transform, "PathCar").GetComponent<CPathCar>().pathNodes[1].notEmpty = true;
+		MainScene.Enter(LEVELSIGN.WTZC);
+		CPathCar car = MainScene.Find<CPathCar>();
+		Assert.Equal(CPathCar.CARSSTATUE.WAITING, car.CarsStatue);
+		Loop.Step(2);
+		Assert.True(car.pathNodes[0].notEmpty);
+		Vector3 at = car.transform.position;
+		car.pathNodes[1].notEmpty = false;
+		Loop.Step(50);
+		Assert.Equal(CPathCar.CARSSTATUE.MOVING, car.CarsStatue);
+		Assert.False(car.pathNodes[0].notEmpty);
+		Assert.True((car.transform.position - at).magnitude > 1);
 	}
 
 	[Fact]

@@ -62,6 +62,8 @@ public class DiggingTests {
 		Move("HandArm", -1, 100);
 		Move("UpperArm", -1, 300);
 		Assert.True(course == null);
+		Assert.False(digger.isFull);
+		Assert.Equal(0f, MainScene.Player().GetComponent<CActionController>().dirtAmount);
 	}
 
 	[Fact]

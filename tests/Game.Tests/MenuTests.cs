@@ -121,6 +121,11 @@ public class MenuTests {
 		Assert.Equal(800, Screen.width);
 		Assert.True(Screen.fullScreen);
 		Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
+		int width, height;
+		Assert.True(CXML.ReadResolution(out width, out height));
+		Assert.Equal(800, width);
+		Assert.Equal(600, height);
+		CXML.SaveResolutoin(1024, 768);
 		Input.SetAxis("Horizontal", -1);
 		Click(CResource.ID_STRING_CONFIG_OPERATION, 2);
 		Assert.Contains("[leftFootUp]", GUI.shown);
@@ -138,17 +143,5 @@ public class MenuTests {
 		Assert.Equal(width, Screen.width);
 		Loop.Step(20);
 		Assert.Equal(Levels.OperationDetails, Application.loadedLevel);
-	}
-
-	[Fact]
-	public void TheResolutionSavedIsTheOneRead() {
-		int width, height;
-		Assert.True(CXML.ReadResolution(out width, out height));
-		Assert.Equal(1024, width);
-		CXML.SaveResolutoin(800, 600);
-		Assert.True(CXML.ReadResolution(out width, out height));
-		Assert.Equal(800, width);
-		Assert.Equal(600, height);
-		CXML.SaveResolutoin(1024, 768);
 	}
 }

@@ -71,5 +71,12 @@ public class TheoryTests {
 		Assert.Contains("[loading]", GUI.shown);
 		Loop.Step(20);
 		Assert.Equal(Levels.TheoryExam, Application.loadedLevel);
+		Loop.Step(3);
+		Input.PressButton("Quit");
+		Loop.Step(8);
+		Input.PressKey(KeyCode.Return);
+		Loop.Step(2);
+		Assert.Equal("20261214", MainScene.Find<CTestResulter>().studentNo);
+		Assert.Contains("20261214", GUI.shown);
 	}
 }

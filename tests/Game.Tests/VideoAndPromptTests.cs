@@ -44,6 +44,13 @@ public class VideoAndPromptTests {
 
 		Press("Quit");
 		Loop.Step(8);
+		MainScene.Tap("BodyRotate", 1);
+		Key(KeyCode.Return, 2);
+		Assert.Equal(Levels.VideoGallery, Application.loadedLevel);
+		Assert.Contains(CResource.ID_STRING_SELECTVIDEO, GUI.shown);
+		Assert.DoesNotContain(CResource.ID_STRING_VIDEO_QUIT, GUI.shown);
+		Press("Quit");
+		Loop.Step(8);
 		Assert.Contains(CResource.ID_STRING_VIDEO_QUIT, GUI.shown);
 		Key(KeyCode.Return, 2);
 		Assert.Equal(Levels.MainMenu, Application.loadedLevel);
