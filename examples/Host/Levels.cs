@@ -15,6 +15,19 @@ public static partial class Levels {
 
 	static readonly List<GameObject> roots = new List<GameObject>();
 
+	/// <summary>
+	/// Starts the game at the level, with the game's data folder, and the trial timer (30 minutes)
+	/// running from there on, whatever the level.
+	/// </summary>
+	public static void Start(int level) {
+		Application.dataPath = DataPath;
+		Application.levelLoader = Load;
+		Application.Load(level, null);
+		CBetaTimer beta = new GameObject("TrialTimer").AddComponent<CBetaTimer>();
+		beta.betatime = 1800;
+		beta.messageBoxPrefab = MessageBox();
+	}
+
 	/// <summary>Builds the asked level when it is known; returns its number.</summary>
 	public static int Load(int index, string name) {
 		if (name == "Practice") index = Practice;

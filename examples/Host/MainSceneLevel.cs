@@ -13,7 +13,10 @@ public static partial class Levels {
 		GameObject gc = Obj("GameController");
 		gc.tag = "GameController";
 		CMainSceneController cmsc = Add<CMainSceneController>(gc);
-		Add<CMissionComplete>(gc);
+		// the result view that a completed course shows
+		GameObject result = Loop.Prefab("MissionCompleteGUI");
+		Add<GUITexture>(result).texture = Tex("missionComplete");
+		Add<CMissionComplete>(gc).mcGUI = result;
 		CGUITip tip = Add<CGUITip>(gc);
 		tip.deltaAlpha = -0.05f;
 		Add<CMissionTip>(gc);
@@ -256,7 +259,7 @@ public static partial class Levels {
 		run.titlebg.active = run.timer.active = run.robbitAndTor.active = run.operSpeed.active = false;
 
 		GameObject hydraSafe = Obj("HydraSafe", run.titlebg);
-		Add<GUITexture>(hydraSafe);
+		Add<GUITexture>(hydraSafe).texture = Tex("hydraSafe");
 		Add<CHydraSafe>(hydraSafe);
 		GameObject anti = Obj("AntiOper", run.titlebg);
 		Add<GUITexture>(anti);

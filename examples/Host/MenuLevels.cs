@@ -36,14 +36,13 @@ public static partial class Levels {
 		od.waitTime = 1;
 		od.movieTexture = new MovieTexture();
 		od.movieTexture.name = "operationMovie";
-		Add<CCameraFade>(details).fadeLength = 1;
+		CCameraFade fadeIn = Add<CCameraFade>(details);
+		fadeIn.fadeLength = 1;
+		fadeIn.originColor = Color.black;
 		GameObject sound = Obj("BackgroundSound");
 		Add<AudioSource>(sound).loop = true;
 		Add<CLoadAudio>(sound).dir = "sound";
 		Add<CDontDestroy>(sound);
-		CBetaTimer beta = Add<CBetaTimer>(details);
-		beta.betatime = 1800;
-		beta.messageBoxPrefab = MessageBox();
 	}
 
 	static void BuildConfiguration() {
@@ -60,7 +59,15 @@ public static partial class Levels {
 		menu.rightFootUp = Tex("rightFootUp");
 		menu.rightFootDown = Tex("rightFootDown");
 		menu.leftHandTexture = Tex("leftHand");
+		menu.leftHandUp = Tex("leftHandUp");
+		menu.leftHandDown = Tex("leftHandDown");
+		menu.leftHandLeft = Tex("leftHandLeft");
+		menu.leftHandRight = Tex("leftHandRight");
 		menu.rightHandTexture = Tex("rightHand");
+		menu.rightHandUp = Tex("rightHandUp");
+		menu.rightHandDown = Tex("rightHandDown");
+		menu.rightHandLeft = Tex("rightHandLeft");
+		menu.rightHandRight = Tex("rightHandRight");
 		menu.mouseClick = Click();
 		menu.buttonPrecentSize = new Rect(5, 10, 20, 80);
 		menu.windowPercentSize = new Rect(30, 10, 65, 70);

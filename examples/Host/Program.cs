@@ -6,16 +6,14 @@ using UnityEngine;
 /// The host: loads a level as the engine would, steps the frames with the input typed on standard
 /// input, a line at a time, and prints what the screen shows that changed.
 /// </summary>
-static class Program {
+public static class Program {
 	const string Usage = "frames N | axis NAME VALUE | press NAME | release NAME | key NAME | click TEXT | point TEXT | type N TEXT";
 	static List<string> screen = new List<string>();
 	static string view = "";
 
 	static void Main(string[] args) {
-		Application.dataPath = Levels.DataPath;
-		Application.levelLoader = Levels.Load;
 		Debug.output = delegate(string line) { Console.WriteLine("log: " + line); };
-		Application.Load(args.Length > 0 ? int.Parse(args[0]) : Levels.OperationDetails, null);
+		Levels.Start(args.Length > 0 ? int.Parse(args[0]) : Levels.OperationDetails);
 		Loop.Step();
 		Print();
 		string line;
@@ -51,13 +49,25 @@ static class Program {
 	}
 
 	/// <summary>
-	/// Prints the texts that came (+) and went (-) since the last print: the GUI's, and those
-	/// of the active GUIText and TextMesh objects; then the machine's pose when it changed.
+	/// What the screen shows and the speakers play: the GUI's texts and textures, the texts of the
+	/// active GUIText and TextMesh objects, the textures of the active GUITextures as [name], and
+	/// the sounds playing as "sound NAME".
 	/// </summary>
-	static void Print() {
+	public static List<string> Shown() {
 		List<string> now = GUI.shown.FindAll(delegate(string s) { return s != ""; });
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) if (t.enabled && t.text != "") now.Add(t.text);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh))) if (t.text != "") now.Add(t.text);
+		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture))) if (t.enabled && t.texture) now.Add("[" + t.texture.name + "]");
+		foreach (AudioSource s in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource))) {
+			if (s.isPlaying) now.Add("sound " + s.clip.name);
+			if (s.oneShotPlaying) now.Add("sound " + s.lastOneShot.name);
+		}
+		return now;
+	}
+
+	/// <summary>Prints what came (+) and went (-) since the last print, then the machine's pose when it changed.</summary>
+	static void Print() {
+		List<string> now = Shown();
 		List<string> gone = new List<string>(screen);
 		foreach (string s in now) if (!gone.Remove(s)) Console.WriteLine("+ " + s);
 		foreach (string s in gone) Console.WriteLine("- " + s);

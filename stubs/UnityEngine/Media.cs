@@ -49,6 +49,12 @@ namespace UnityEngine {
 		public AudioClip lastOneShot;
 		[NonSerialized] bool playing;
 		[NonSerialized] float startedAt;
+		[NonSerialized] float oneShotAt;
+
+		/// <summary>Whether the last one-shot still sounds: for its clip's length.</summary>
+		public bool oneShotPlaying {
+			get { return lastOneShot && Time.realtimeSinceStartup - oneShotAt < lastOneShot.length; }
+		}
 
 		public bool isPlaying {
 			get { return playing && (loop || clip.length <= 0 || Time.realtimeSinceStartup - startedAt < clip.length); }
@@ -59,7 +65,10 @@ namespace UnityEngine {
 			startedAt = Time.realtimeSinceStartup;
 		}
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) {
+			lastOneShot = clip;
+			oneShotAt = Time.realtimeSinceStartup;
+		}
 	}
 
 	/// <summary>Reads a "file://" address at once: its texture, sound or movie, named after the file.</summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,34 @@ public class HudTests {
 		Assert.Contains("tip", GUI.shown);
 		Loop.Step(45);
 		Assert.DoesNotContain("tip", GUI.shown);
+	}
+
+	[Fact]
+	public void TheHostShowsTheHudIconsAndTheirChanges() {
+		MainScene.Run();
+		List<string> shown = Program.Shown();
+		Assert.Contains("[speed1]", shown);
+		Assert.Contains("[oper]", shown);
+		Assert.Contains(shown, s => s == "[robbit]" || s == "[robbitGlow]");
+		bool blinkOn = false, blinkOff = false;
+		for (int i = 0; i < 60; i++) {
+			Loop.Step();
+			if (Program.Shown().Contains("[hydraSafe]")) blinkOn = true;
+			else blinkOff = true;
+		}
+		Assert.True(blinkOn && blinkOff);
+		Input.PressButton("HydraSafe");
+		Input.PressButton("SwitchWalkSpeed");
+		Input.PressButton("SwitchFanZheng");
+		Input.SetAxis("SwitchOperSpeed", 1);
+		Loop.Step();
+		Input.ReleaseButton("SwitchWalkSpeed");
+		Loop.Step(2);
+		shown = Program.Shown();
+		Assert.Contains("[tortoise]", shown);
+		Assert.Contains("[anti]", shown);
+		Assert.Contains("[speed3]", shown);
+		Assert.DoesNotContain("[hydraSafe]", shown);
 	}
 
 	[Fact]

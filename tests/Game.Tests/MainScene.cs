@@ -8,9 +8,7 @@ static class MainScene {
 	/// <summary>Starts the game at the level, with the host's data folder.</summary>
 	public static void Load(int level) {
 		Loop.Reset();
-		Application.dataPath = Levels.DataPath;
-		Application.levelLoader = Levels.Load;
-		Application.Load(level, null);
+		Levels.Start(level);
 	}
 
 	public static CMainSceneController Load() {

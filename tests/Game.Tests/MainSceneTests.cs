@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -36,9 +37,11 @@ public class MainSceneTests {
 		Assert.Contains(GUI.shown, s => s.StartsWith(CResource.ID_STRING_MISSION_TARGET1));
 
 		cac.transform.position = new Vector3(40, 1.5f, 40);
+		typeof(CMissionComplete).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		cmsc.MissionComplete();
 		Loop.Step();
 		Assert.True(course == null);
+		Assert.Contains("[missionComplete]", Program.Shown());
 		Assert.Equal(sign.respawn.position, cac.transform.position);
 		Assert.Equal(LEVELSIGN.KDZ, cmsc.currentLevel);
 		Assert.DoesNotContain(GUI.shown, s => s.StartsWith(CResource.ID_STRING_MISSION_TARGET1));

@@ -127,9 +127,22 @@ public class MenuTests {
 		Assert.Equal(600, height);
 		CXML.SaveResolutoin(1024, 768);
 		Input.SetAxis("Horizontal", -1);
+		Input.SetAxis("BodyRotate", 1);
+		Input.SetAxis("UpperArm", -1);
 		Click(CResource.ID_STRING_CONFIG_OPERATION, 2);
 		Assert.Contains("[leftFootUp]", GUI.shown);
+		Assert.Contains("[leftHandRight]", GUI.shown);
+		Assert.Contains("[rightHandUp]", GUI.shown);
 		Assert.Contains("-1", GUI.shown);
+	}
+
+	[Fact]
+	public void TheHostPlaysTheBackgroundSoundAndTheClicks() {
+		MainScene.Load(Levels.OperationDetails);
+		Loop.Step(3);
+		Assert.Contains("sound field.ogg", Program.Shown());
+		Click(CResource.ID_STRING_CONFIG);
+		Assert.Contains("sound click", Program.Shown());
 	}
 
 	[Fact]

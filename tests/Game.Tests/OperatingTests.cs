@@ -64,7 +64,7 @@ public class MachineTests {
 		Input.SetAxis("UpperArm", 1);
 		for (int i = 0; i < 200 && cac.statue.upperTime < 1f; i++) Loop.Step();
 		Loop.Step();
-		Assert.True(MainScene.Part("UpperArm").GetComponent<AudioSource>().isPlaying);
+		Assert.Contains("sound limit", Program.Shown());
 		Assert.True(cac.rigidbody.angularVelocity.magnitude > 0);
 		Loop.Step(10);
 		Assert.Equal(1f, cac.statue.upperTime);

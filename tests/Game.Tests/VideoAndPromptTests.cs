@@ -141,8 +141,8 @@ public class VideoAndPromptTests {
 	}
 
 	[Fact]
-	public void PastTheTrialTimeTheGameFreezesAndAnyAnswerQuits() {
-		MainScene.Load(Levels.OperationDetails);
+	public void PastTheTrialTimeTheGameFreezesWhateverTheStartLevelAndAnyAnswerQuits() {
+		MainScene.Load(Levels.MainScene);
 		MainScene.Find<CBetaTimer>().betatime = 0.5f;
 		Loop.Step(30);
 		Assert.Equal(0f, Time.timeScale);
