@@ -144,27 +144,18 @@ namespace UnityEngine {
 
 	public class AnimationClip : Object {
 		public float length = 1f;
-		readonly List<KeyValuePair<string, AnimationCurve>> curves = new List<KeyValuePair<string, AnimationCurve>>();
+		readonly List<AnimationCurve> curves = new List<AnimationCurve>();
 
-		/// <summary>Only the local rotation about z ("localEulerAngles.z") is animated here.</summary>
+		/// <summary>Only the animated object's own ("") local rotation about z ("localEulerAngles.z") is kept.</summary>
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) {
-			if (type == typeof(Transform) && propertyName == "localEulerAngles.z")
-				curves.Add(new KeyValuePair<string, AnimationCurve>(relativePath, curve));
+			if (relativePath == "" && type == typeof(Transform) && propertyName == "localEulerAngles.z") curves.Add(curve);
 		}
 
-		/// <summary>Puts the curves' values at the time on the transforms they animate.</summary>
-		internal void Sample(Transform root, float time) {
-			foreach (KeyValuePair<string, AnimationCurve> c in curves) {
-				Transform t = root;
-				foreach (string name in c.Key.Split('/')) {
-					if (name == "" || t == null) continue;
-					Transform found = null;
-					foreach (Transform child in t) if (child.name == name) found = child;
-					t = found;
-				}
-				if (t == null) continue;
+		/// <summary>Puts the curves' values at the time on the transform.</summary>
+		internal void Sample(Transform t, float time) {
+			foreach (AnimationCurve c in curves) {
 				Vector3 e = t.localEulerAngles;
-				t.localRotation = Quaternion.Euler(e.x, e.y, c.Value.Evaluate(time));
+				t.localRotation = Quaternion.Euler(e.x, e.y, c.Evaluate(time));
 			}
 		}
 	}
