@@ -79,12 +79,7 @@ public static partial class Levels {
 		pc.fr = Wheel(car, 1, 1);
 		pc.bl = Wheel(car, -1, -1);
 		pc.br = Wheel(car, 1, -1);
-		GameObject exit = Obj("Exit", wtzc, 0, 1, 6);
-		exit.layer = 2;
-		BoxCollider exitBox = Add<BoxCollider>(exit);
-		exitBox.size = new Vector3(4, 2, 2);
-		exitBox.isTrigger = true;
-		Add<CResetCar>(exit).carLayer = TruckLayer;
+		Add<CResetCar>(Trigger("Exit", new Vector3(0, 1, 6), new Vector3(4, 2, 2), wtzc)).carLayer = TruckLayer;
 		Sign(LEVELSIGN.WTZC, 20, wtzc, MISSIONTIPS.MOVE_TO_WORKSITE, box);
 
 		// WGSP: a ditch dug too deep costs points
@@ -105,12 +100,7 @@ public static partial class Levels {
 		Add<AudioSource>(pmzp).clip = new AudioClip("tooDeep", 0.5f);
 		CDiggedMound plane = DeepMound(Obj("Plane", pmzp), 13);
 		plane.maxDeep = 0.15f;
-		GameObject pm = Obj("Mission", pmzp, 0, 2, 0);
-		pm.layer = 2;
-		BoxCollider pmt = Add<BoxCollider>(pm);
-		pmt.size = new Vector3(13, 4, 13);
-		pmt.isTrigger = true;
-		Add<PMZPMission>(pm).cdm = plane;
+		Add<PMZPMission>(Trigger("Mission", new Vector3(0, 2, 0), new Vector3(13, 4, 13), pmzp)).cdm = plane;
 		Sign(LEVELSIGN.PMZP, 60, pmzp, MISSIONTIPS.MOVE_TO_WORKSITE, box);
 
 		// PSC: a house of pieces and a stone for the breaker hammer
@@ -169,11 +159,7 @@ public static partial class Levels {
 
 	/// <summary>A pose trigger: the machine inside it must hold the statue; a tip each two seconds.</summary>
 	static GameObject Pose(GameObject parent, string name, CActionStatue statue, int index, MISSIONTIPS tip) {
-		GameObject pose = Obj(name, parent, 0, 2, 0);
-		pose.layer = 2;
-		BoxCollider trigger = Add<BoxCollider>(pose);
-		trigger.size = new Vector3(8, 4, 8);
-		trigger.isTrigger = true;
+		GameObject pose = Trigger(name, new Vector3(0, 2, 0), new Vector3(8, 4, 8), parent);
 		CDetectPlayerStatue ds = Add<CDetectPlayerStatue>(pose);
 		ds.targetLayer = 11;
 		ds.targetStatue = statue;

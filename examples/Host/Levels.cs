@@ -67,11 +67,14 @@ public static partial class Levels {
 		return go;
 	}
 
-	/// <summary>A trigger area, on the layer that rays and touches ignore.</summary>
-	static GameObject Trigger(string name, Vector3 position, Vector3 size) {
-		GameObject t = Obj(name);
+	/// <summary>
+	/// A trigger area, on the layer that rays and touches ignore: in the level, or at the position
+	/// in its parent.
+	/// </summary>
+	static GameObject Trigger(string name, Vector3 position, Vector3 size, GameObject parent = null) {
+		GameObject t = parent ? Obj(name, parent) : Obj(name);
 		t.layer = 2;
-		t.transform.position = position;
+		t.transform.localPosition = position;
 		BoxCollider c = Add<BoxCollider>(t);
 		c.size = size;
 		c.isTrigger = true;

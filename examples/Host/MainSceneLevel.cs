@@ -304,12 +304,8 @@ public static partial class Levels {
 
 	/// <summary>A mission's trigger where the machine stands to work, 5 before the course.</summary>
 	static GameObject WorkPlace(GameObject course) {
-		GameObject m = Obj("Mission", course);
-		m.layer = 2;
-		BoxCollider c = Add<BoxCollider>(m);
-		c.center = new Vector3(-5, 2, 0);
-		c.size = new Vector3(4, 4, 4);
-		c.isTrigger = true;
+		GameObject m = Trigger("Mission", Vector3.zero, Vector3.one * 4, course);
+		m.GetComponent<BoxCollider>().center = new Vector3(-5, 2, 0);
 		return m;
 	}
 

@@ -82,16 +82,12 @@ public class CourseTests {
 		CLoadDirtCar truck = MainScene.Find<CLoadDirtCar>();
 		Transform machine = MainScene.Player().transform;
 		machine.position = new Vector3(24.5f, 1.5f, 15);
-		Input.SetAxis("UpperArm", -1);
-		Loop.Step(300);
-		Input.SetAxis("UpperArm", 1);
-		Loop.Step(250);
-		Input.SetAxis("UpperArm", 0);
+		MainScene.Move("UpperArm", -1, 300);
+		MainScene.Move("UpperArm", 1, 250);
 		machine.position = new Vector3(24.5f, 1.5f, 20);
 		Loop.Step(2);
 		Assert.Contains(CResource.ID_STRING_MISSION_TARGET2 + "装满1车土", GUI.shown);
-		Input.SetAxis("HandArm", 1);
-		Loop.Step(100);
+		MainScene.Move("HandArm", 1, 100);
 		Assert.Equal(5 * 0.2f * 0.22f, truck.cdm.addedDirt, 4);
 		Assert.Equal(100, MainScene.Score());
 	}

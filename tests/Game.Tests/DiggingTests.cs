@@ -13,14 +13,6 @@ public class DiggingTests {
 		return MainScene.Find<CDigger>();
 	}
 
-	/// <summary>Holds the arm's axis for the frames.</summary>
-	static void Move(string axis, float value, int frames) {
-		Input.SetAxis(axis, value);
-		Loop.Step(frames);
-		Input.SetAxis(axis, 0);
-		Loop.Step();
-	}
-
 	static float Lowest(CDiggedMound mound) {
 		float y = float.MaxValue;
 		foreach (Vector3 v in mound.GetComponent<MeshFilter>().mesh.vertices) y = Mathf.Min(y, v.y);
@@ -53,14 +45,14 @@ public class DiggingTests {
 		CDiggedMound mound;
 		CDigger digger = AtTheMound(out mound);
 		GameObject course = CMainSceneController.instance.levelSignObject.GetComponent<CLevelSign>().levelObjectInst;
-		Move("UpperArm", -1, 300);
-		Move("UpperArm", 1, 250);
-		Move("HandArm", 1, 100);
+		MainScene.Move("UpperArm", -1, 300);
+		MainScene.Move("UpperArm", 1, 250);
+		MainScene.Move("HandArm", 1, 100);
 		Assert.False(digger.dirts[0].active);
 		Assert.Equal(0f, MainScene.Player().GetComponent<CActionController>().dirtAmount);
 		Assert.Equal(100, MainScene.Score());
-		Move("HandArm", -1, 100);
-		Move("UpperArm", -1, 300);
+		MainScene.Move("HandArm", -1, 100);
+		MainScene.Move("UpperArm", -1, 300);
 		Assert.True(course == null);
 		Assert.False(digger.isFull);
 		Assert.Equal(0f, MainScene.Player().GetComponent<CActionController>().dirtAmount);
@@ -71,20 +63,20 @@ public class DiggingTests {
 		CDiggedMound mound;
 		CDigger digger = AtTheMound(out mound);
 		Transform machine = digger.transform.root;
-		Move("UpperArm", -1, 300);
-		Move("UpperArm", 1, 250);
+		MainScene.Move("UpperArm", -1, 300);
+		MainScene.Move("UpperArm", 1, 250);
 		machine.position -= new Vector3(6, 0, 0);
-		Move("HandArm", 1, 100);
+		MainScene.Move("HandArm", 1, 100);
 		Assert.Equal(95, MainScene.Score());
 		Assert.Contains(CResource.ID_STRING_WRONG_PLACE, GUI.shown);
 		Assert.True(MainScene.ShowsText("-5$"));
 
-		Move("HandArm", -1, 100);
+		MainScene.Move("HandArm", -1, 100);
 		machine.position += new Vector3(6, 0, 0);
-		Move("UpperArm", -1, 300);
-		Move("UpperArm", 1, 250);
+		MainScene.Move("UpperArm", -1, 300);
+		MainScene.Move("UpperArm", 1, 250);
 		mound.cannotPour = true;
-		Move("HandArm", 1, 100);
+		MainScene.Move("HandArm", 1, 100);
 		Assert.Equal(90, MainScene.Score());
 	}
 }

@@ -33,6 +33,14 @@ static class MainScene {
 		Loop.Step();
 	}
 
+	/// <summary>Holds the axis for the frames, then lets it go for one.</summary>
+	public static void Move(string axis, float value, int frames) {
+		Input.SetAxis(axis, value);
+		Loop.Step(frames);
+		Input.SetAxis(axis, 0);
+		Loop.Step();
+	}
+
 	/// <summary>Drives into the level's sign and answers OK: the course's objects.</summary>
 	public static GameObject Enter(LEVELSIGN level) {
 		CLevelSign sign = Sign(level);
