@@ -283,6 +283,12 @@ public class CHousePieces : MonoBehaviour {
 		}//end if
 	}//end funciton
 	/// <summary>
+	/// Reset by the course being removed: this piece no longer counts, unless it already fell away.
+	/// </summary>
+	void Reset(){
+		if(timer <= delayTime) numOfPieces--;
+	}//end function
+	/// <summary>
 	/// Raises the collision enter event.when collision happened, wake up this
 	/// piece
 	/// </summary>
@@ -590,6 +596,13 @@ public class CStone : MonoBehaviour {
 				}//end for
 			}//end if
 		}//end if
+	}//end function
+	
+	/// <summary>
+	/// Reset by the course being removed: this stone no longer counts, unless it already faded.
+	/// </summary>
+	void Reset(){
+		if(renderer.material.color.a >= 0.1f) stoneTotalNum --;
 	}//end function
 	
 	/// <summary>

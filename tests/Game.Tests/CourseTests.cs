@@ -245,7 +245,7 @@ public class CourseTests {
 	}
 
 	[Fact]
-	public void StonesSplitIntoFragmentsThatFadeAndTheLastCompletes() {
+	public void StonesSplitIntoFragmentsThatFadeAndTheLastCompletesEachAttempt() {
 		MainScene.Run();
 		typeof(CStone).GetField("stoneTotalNum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
@@ -259,6 +259,40 @@ public class CourseTests {
 		Assert.True(course != null);
 		foreach (CStone fragment in stones) if (fragment) fragment.SendMessage("Damage", 5000f);
 		Loop.Step(100);
+		Assert.True(course == null);
+
+		MainScene.Player().transform.position = new Vector3(0, 1.5f, 0);
+		Loop.Step();
+		course = MainScene.Enter(LEVELSIGN.PSC);
+		MainScene.Find<CStone>().SendMessage("Damage", 5000f);
+		Loop.Step(101);
+		Assert.True(course != null);
+	}
+
+	[Fact]
+	public void AfterAnUnfinishedAttemptTheStoneCompletesAndThenTheHouse() {
+		MainScene.Run();
+		CHousePieces.numOfPieces = 0;
+		typeof(CStone).GetField("stoneTotalNum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		CLevelSign sign = MainScene.Sign(LEVELSIGN.PSC);
+		MainScene.Enter(LEVELSIGN.PSC);
+		MainScene.Player().transform.position = new Vector3(0, 1.5f, 0);
+		Loop.Step(2);
+		Assert.True(sign.levelObjectInst == null);
+
+		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
+		MainScene.Find<CStone>().SendMessage("Damage", 5000f);
+		Loop.Step();
+		foreach (CStone fragment in Object.FindObjectsOfType(typeof(CStone))) fragment.SendMessage("Damage", 5000f);
+		Loop.Step(100);
+		Assert.True(course == null);
+
+		MainScene.Player().transform.position = new Vector3(0, 1.5f, 0);
+		Loop.Step();
+		course = MainScene.Enter(LEVELSIGN.PSC);
+		Assert.True(course != null);
+		foreach (CHousePieces piece in Object.FindObjectsOfType(typeof(CHousePieces))) piece.rigidbody.isKinematic = false;
+		for (int i = 0; i < 200 && course != null; i++) Loop.Step();
 		Assert.True(course == null);
 	}
 
