@@ -274,13 +274,12 @@ public class CourseTests {
 		MainScene.Run();
 		CHousePieces.numOfPieces = 0;
 		typeof(CStone).GetField("stoneTotalNum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		CLevelSign sign = MainScene.Sign(LEVELSIGN.PSC);
-		MainScene.Enter(LEVELSIGN.PSC);
+		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
 		MainScene.Player().transform.position = new Vector3(0, 1.5f, 0);
 		Loop.Step(2);
-		Assert.True(sign.levelObjectInst == null);
+		Assert.True(course == null);
 
-		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
+		course = MainScene.Enter(LEVELSIGN.PSC);
 		MainScene.Find<CStone>().SendMessage("Damage", 5000f);
 		Loop.Step();
 		foreach (CStone fragment in Object.FindObjectsOfType(typeof(CStone))) fragment.SendMessage("Damage", 5000f);
