@@ -242,8 +242,8 @@ public partial class CActionController : MonoBehaviour {
 
 	public void SwitchOperationSpeed(int index) {
 		operSpeedIndex = index;
-		// Volume rises 0.1 per level from 0.5. engineSE must be set, or this line throws.
-		engineSE.SetVolume(.5f + index*.10f);
+		// Volume rises 0.1 per level from 0.5, on the engine's sound when there is one.
+		if(engineSE) engineSE.SetVolume(.5f + index*.10f);
 	}
 
 	public void ShowGuideWheel() {
@@ -283,7 +283,7 @@ public partial class CActionController : MonoBehaviour {
 
 	//inteface for StartButton
 	public void StartEngineSE() {
-		engineSE.EngineStart();
+		if(engineSE) engineSE.EngineStart();
 		smokingParticle.emit = true;
 	}
 

@@ -13,8 +13,8 @@ public class CEngineAudio : MonoBehaviour {
 		StopCoroutine("StartLoopSE");
 		
 		// Schedules the switch to the looping clip half a second before the start clip ends, so
-		// the loop overlaps its tail.
-		StartCoroutine("StartLoopSE", startSE.length);
+		// the loop overlaps its tail; without a start clip the loop starts at once.
+		StartCoroutine("StartLoopSE", startSE ? startSE.length : 0f);
 		
 		if(startSE)
 		{

@@ -12,9 +12,10 @@ public class OperatingTests {
 		CPlayerInfo info = machine.AddComponent<CPlayerInfo>();
 		info.capacity = "1.2m3";
 		info.operationSpeed = new float[] { 0.5f, 1f };
-		machine.AddComponent<CEngineAudio>();
+		CEngineAudio engine = machine.AddComponent<CEngineAudio>();
+		engine.loopSE = new AudioClip("engineLoop", 0f);
+		// no engine object: the controller runs without the engine's sound
 		CActionController cac = machine.AddComponent<CActionController>();
-		cac.engineObject = machine;
 		machine.active = true;
 
 		Input.PressButton("HydraSafe");
@@ -31,6 +32,13 @@ public class OperatingTests {
 		Assert.Equal(0f, cac.statue.upperSpeed);
 		Assert.Equal(0f, cac.GetArmSpeed(PART.UPPER));
 		Assert.Equal(0f, cac.GetBodyRotationSpeed());
+		Assert.DoesNotContain(Debug.logged, s => s.StartsWith("Exception"));
+
+		// an engine with no start clip goes straight to its loop
+		engine.EngineStart();
+		Loop.Step();
+		Assert.Equal("engineLoop", engine.audio.clip.name);
+		Assert.True(engine.audio.isPlaying);
 	}
 }
 
