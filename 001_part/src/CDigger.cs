@@ -153,11 +153,11 @@ public class CDigger : MonoBehaviour {
 						}
 						
 					}
-					dirtPourParticle.emit = true;				
-				}else {
+					if (dirtPourParticle) dirtPourParticle.emit = true;				
+				}else if (dirtPourParticle) {
 					dirtPourParticle.emit = false;	
 				}
-			}else {
+			}else if (dirtPourParticle) {
 				dirtPourParticle.emit = false;
 			}
 

@@ -23,6 +23,8 @@ public class DiggingTests {
 	public void TheLoweredBoomSlowsOnTheGroundAndDigsTheMoundUntilTheBucketIsFull() {
 		CDiggedMound mound;
 		CDigger digger = AtTheMound(out mound);
+		// a bucket without the pour effect digs all the same
+		digger.dirtPourParticle = null;
 		CActionController cac = MainScene.Player().GetComponent<CActionController>();
 		Assert.Contains(GUI.shown, s => s.StartsWith(CResource.ID_STRING_MISSION_TARGET2 + "从指定位置挖0.22"));
 		Input.SetAxis("UpperArm", -1);
@@ -38,6 +40,7 @@ public class DiggingTests {
 		Loop.Step(150);
 		Assert.Equal(0.2f, cac.actionFactor);
 		Assert.Contains(MainScene.Texts(), t => t.StartsWith("0.2") && t.EndsWith("M3"));
+		Assert.DoesNotContain(Debug.logged, s => s.StartsWith("Exception"));
 	}
 
 	[Fact]
