@@ -7,6 +7,7 @@ public class CTip
 {
 	public	string	tip;
 	public	float	alpha;
+	public	float	deltaAlpha;
 	public TIPSTYLE	ts;
 }
 
@@ -45,6 +46,7 @@ public class CGUITip : MonoBehaviour {
 		CTip	item = new CTip();
 		item.tip	=	tip;
 		item.alpha	=	maxAlpha;
+		item.deltaAlpha	=	deltaAlpha;
 		item.ts		=	ts;
 		
 		tipsList.Add( item );
@@ -72,8 +74,9 @@ public class CGUITip : MonoBehaviour {
 			}
 			else
 			{
-				// The step is per frame, not per second, so fade speed follows frame rate.
-				tipsList[i].alpha	=	tipsList[i].alpha+deltaAlpha;
+				// Each tip fades by the size of its own step, whatever its sign. The step is per
+				// frame, not per second, so fade speed follows frame rate.
+				tipsList[i].alpha	=	tipsList[i].alpha-Mathf.Abs(tipsList[i].deltaAlpha);
 			}
 		}
 	}

@@ -18,7 +18,6 @@ public static partial class Levels {
 		Add<GUITexture>(result).texture = Tex("missionComplete");
 		Add<CMissionComplete>(gc).mcGUI = result;
 		CGUITip tip = Add<CGUITip>(gc);
-		tip.deltaAlpha = -0.05f;
 		Add<CMissionTip>(gc);
 		Add<CQuitLevel>(gc).messageBoxPrefab = box;
 

@@ -27,6 +27,12 @@ public class HudTests {
 		Assert.Contains("tip", GUI.shown);
 		Loop.Step(45);
 		Assert.DoesNotContain("tip", GUI.shown);
+		// a tip fades by its own step, given with either sign
+		CGUITip.StaticAddTip("slow", 2f, 0.01f);
+		Loop.Step(150);
+		Assert.Contains("slow", GUI.shown);
+		Loop.Step(60);
+		Assert.DoesNotContain("slow", GUI.shown);
 	}
 
 	[Fact]
