@@ -33,7 +33,7 @@ public class CWGSPController : MonoBehaviour {
 			TextMesh text=tmp.GetComponent(typeof(TextMesh)) as TextMesh;
 			text.text=subScore.ToString()+"$";
 		}
-		if(audio.clip){
+		if(audio && audio.clip){
 			audio.Play();
 		}
 		

@@ -53,9 +53,7 @@ public class CPMZPController : MonoBehaviour{
 			mesh.text = subScore.ToString()+"$";
 		}//end if
 		//if this gameobject has a audioclip, play it when too deep happend
-		if(audio.clip){
-			// Without an AudioSource, audio is null and this line throws, unlike the guarded check
-			// in Awake.
+		if(audio && audio.clip){
 			audio.Play();
 		}//end if
 		//get CActionController in current player

@@ -162,6 +162,9 @@ public class CourseTests {
 	public void DiggingTheDitchTooDeepCostsAndEnoughDeepCompletes() {
 		MainScene.Run();
 		GameObject course = MainScene.Enter(LEVELSIGN.WGSP);
+		// the course's sound is optional
+		Object.Destroy(course.GetComponent<AudioSource>());
+		Loop.Step();
 		CDiggedMound ditch = MainScene.Find<CDiggedMound>();
 		ditch.SubDeformMesh(new Vector3(0, 0.5f, 0), -1f, 2, 2);
 		Loop.Step();
@@ -179,6 +182,8 @@ public class CourseTests {
 		MainScene.Run();
 		MainScene.Sign(LEVELSIGN.PMZP).totalScore = 10000;
 		GameObject course = MainScene.Enter(LEVELSIGN.PMZP);
+		Object.Destroy(course.GetComponent<AudioSource>());
+		Loop.Step();
 		GameObject digger = MainScene.Part("PMZPDigger");
 		Assert.True(digger.activeInHierarchy);
 		MainScene.Place(digger, MainScene.Find<CDiggedMound>().transform.position + new Vector3(0, 2, 0));
