@@ -231,6 +231,10 @@ public class CHousePieces : MonoBehaviour {
 	/// the pieces exit after this duration
 	/// </summary>
 	private float delayTime = 2;
+	/// <summary>
+	/// set when a trigger on layer 8 took this piece away
+	/// </summary>
+	private bool swallowed;
 	// Use this for initialization
 	void Start () {
 		// numOfPieces counts live pieces across the scene; CPSCMission ends the mission when it
@@ -281,10 +285,11 @@ public class CHousePieces : MonoBehaviour {
 		}//end if
 	}//end funciton
 	/// <summary>
-	/// Reset by the course being removed: this piece no longer counts, unless it already fell away.
+	/// Reset by the course being removed: this piece no longer counts, unless it already fell away
+	/// or was taken away.
 	/// </summary>
 	void Reset(){
-		if(timer <= delayTime) numOfPieces--;
+		if(timer <= delayTime && !swallowed) numOfPieces--;
 	}//end function
 	/// <summary>
 	/// Raises the collision enter event.when collision happened, wake up this
@@ -310,7 +315,9 @@ public class CHousePieces : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		//chech it is a certain object
 		if(other.gameObject.layer == 8){
-			//destroy this gameObject
+			//destroy this gameObject, which no longer counts
+			numOfPieces--;
+			swallowed = true;
 			Destroy(gameObject);
 		}
 	}//end function

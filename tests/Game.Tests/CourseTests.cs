@@ -301,6 +301,22 @@ public class CourseTests {
 	}
 
 	[Fact]
+	public void PiecesSwallowedByATriggerOnLayer8CountOffAndComplete() {
+		MainScene.Run();
+		CHousePieces.numOfPieces = 0;
+		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
+		GameObject pit = new GameObject("pit");
+		pit.layer = 8;
+		BoxCollider box = pit.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(2, 8, 2);
+		pit.transform.position = MainScene.Child(course.transform, "Piece0").transform.position;
+		Loop.Step(2);
+		Assert.True(course == null);
+		Assert.Equal(0, CHousePieces.numOfPieces);
+	}
+
+	[Fact]
 	public void TheHammerTouchingAPieceLiftsTheMachine() {
 		MainScene.Run();
 		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
