@@ -15,7 +15,7 @@ public class CExecuteRotation : MonoBehaviour {
 	}
 	
 	public	void	Reset(){
-		transform.localRotation = Quaternion.EulerAngles( localResetEularAngler );
+		transform.localRotation = Quaternion.Euler( localResetEularAngler );
 	}
 	
 	public	void	Update()

@@ -122,6 +122,15 @@ public class MachineTests {
 	}
 
 	[Fact]
+	public void AResetTurnsTheBodyToItsResetAngleInDegrees() {
+		CActionController cac = MainScene.Run();
+		MainScene.Part("Body").GetComponent<CExecuteRotation>().localResetEularAngler = new Vector3(0, 90, 0);
+		cac.ResetMachine();
+		Loop.Step();
+		Assert.Equal(90f, cac.statue.bodyRoation, 3);
+	}
+
+	[Fact]
 	public void TurningTheBodyPast90GivesTheFrontGuideWheelTip() {
 		CActionController cac = MainScene.Run();
 		Input.PressButton("HydraSafe");
