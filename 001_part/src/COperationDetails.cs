@@ -68,9 +68,10 @@ public class COperationDetails : MonoBehaviour{
 		// draw text texture in the center,detect  button click event, then if event 
 		//happened play a sound, and enter main scene
 		GUIContent ok = new GUIContent(CResource.ID_STRING_START,okTexture,"run");
-		// Any nonzero upper-arm reading counts as pressing start, and delta keeps its last value
-		// between frames, so this can fire on several OnGUI calls before Destroy takes effect.
+		// Any nonzero upper-arm reading counts as pressing start; it is used up here, as OnGUI runs
+		// several times a frame, so the start fires once before Destroy takes effect.
 		if(GUILayout.Button(ok) || delta != 0){
+			delta = 0;
 			PlayAudio(mouseClick);
 			EnterMainScene();
 		}//end if

@@ -107,6 +107,8 @@ public class CTesterStarter : MonoBehaviour
         		
 		if(GUILayout.Button(CResource.ID_STRING_START,buttonStyle) || delta != 0)
         {
+            // The gesture is used up, as OnGUI runs several times a frame.
+            delta = 0;
             if(theroyTester)
             {
                 if (audio && mouseClick)
