@@ -577,9 +577,9 @@ public class CStone : MonoBehaviour {
 		enableTimer += Time.deltaTime * 10;
 		//if the timer value integer % 2 equal 0
 		if((int)enableTimer % 2 == 0){
-			//active this projecter
-			projectorInst.active = true;
-		}else{
+			//active this projecter, if it has one
+			if(projectorInst) projectorInst.active = true;
+		}else if(projectorInst){
 			//disatve this projecter
 			projectorInst.active = false;
 		}//end if

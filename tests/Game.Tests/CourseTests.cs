@@ -253,6 +253,8 @@ public class CourseTests {
 	public void StonesSplitIntoFragmentsThatFadeAndTheLastCompletesEachAttempt() {
 		MainScene.Run();
 		typeof(CStone).GetField("stoneTotalNum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		// the first stone has no projector
+		MainScene.Child(MainScene.Sign(LEVELSIGN.PSC).levelObjectPrefab.transform, "Stone").GetComponent<CStone>().projector = null;
 		GameObject course = MainScene.Enter(LEVELSIGN.PSC);
 		CStone stone = MainScene.Find<CStone>();
 		stone.SendMessage("Damage", 5000f);
