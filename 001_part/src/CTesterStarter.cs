@@ -116,14 +116,13 @@ public class CTesterStarter : MonoBehaviour
                     audio.PlayOneShot(mouseClick);
                 }
                 
-                // Start does nothing unless both theroyTester and loadingPrefab are set.
-                // mouseClick.length is read without a null check, so mouseClick must be assigned
-                // here.
+                // Start does nothing unless both theroyTester and loadingPrefab are set; the load
+                // waits for the click sound, when there is one.
                 if (loadingPrefab)
                 {
                     GameObject instLoading = Instantiate(loadingPrefab) as GameObject;
                     CLoading loadingController = instLoading.GetComponent(typeof(CLoading)) as CLoading;
-                    loadingController.LoadWithProgress(nextLevel,mouseClick.length);
+                    loadingController.LoadWithProgress(nextLevel,mouseClick ? mouseClick.length : 0f);
                     // Removes only this component, so the window stops drawing and Start cannot
                     // fire twice.
                     Destroy(this);

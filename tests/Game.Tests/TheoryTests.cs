@@ -63,6 +63,8 @@ public class TheoryTests {
 		Assert.Contains(CResource.ID_STRING_TEST_TIP, GUI.shown);
 		MainScene.Answer(true);
 		Assert.Equal(Levels.TheoryLogin, Application.loadedLevel);
+		// the login starts the exam without a click sound too
+		MainScene.Find<CTesterStarter>().mouseClick = null;
 		GUI.typed[0] = "20261214";
 		Loop.Step();
 		Assert.Contains("20261214", GUI.shown);
