@@ -12,8 +12,10 @@ public class CVideoGUI : MonoBehaviour
 	private Texture2D tex;
 	public GUIStyle windowStyle;
 	// Use this for initialization
-	void Start ()
+	IEnumerator Start ()
 	{
+		// The frame buffer can only be read once the frame has been drawn.
+		yield return new WaitForEndOfFrame();
 		int width=Screen.width;int height=Screen.height;
 		tex=new Texture2D(width,height,TextureFormat.RGB24,false);
 		// Captures the current frame once so it can be drawn behind the video window.
@@ -23,7 +25,7 @@ public class CVideoGUI : MonoBehaviour
 	//加载视频方法
 	public void PlayVideo(string path)
 	{
-		StartCoroutine(LoadVideo(path));
+		StartCoroutine("LoadVideo",path);
 	}
 	IEnumerator LoadVideo(string path)
 	{
@@ -45,8 +47,6 @@ public class CVideoGUI : MonoBehaviour
 	//关闭视频
 	public void StopVideo()
 	{
-		// Stopping by name only works for coroutines started by name, and PlayVideo starts this
-		// one by reference.
 		StopCoroutine("LoadVideo");
 
 		if(movieTexture)

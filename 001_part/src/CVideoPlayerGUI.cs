@@ -163,7 +163,7 @@ public class CVideoPlayerGUI:MonoBehaviour{
 		if(COneShotInput.GetUpperArm()!=0 || Input.GetKeyDown(KeyCode.Return)){
 			if(www==null){
 				if(selected>=0 && selected<allVideoFiles.Length){
-					StartCoroutine(LoadVideo("file://"+allVideoFiles[selected].videoPath));
+					StartCoroutine("LoadVideo","file://"+allVideoFiles[selected].videoPath);
 				}
 			}else{
 				movieTexture.Stop();
@@ -174,7 +174,7 @@ public class CVideoPlayerGUI:MonoBehaviour{
 				www=null;
 				
 				if(preSelected!=selected){
-					StartCoroutine(LoadVideo("file://"+allVideoFiles[selected].videoPath));
+					StartCoroutine("LoadVideo","file://"+allVideoFiles[selected].videoPath);
 				}
 			}
 			PlayAudio(mouseClick);
