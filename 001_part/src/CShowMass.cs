@@ -18,8 +18,8 @@ public class CShowMass : MonoBehaviour
         if (cac)
         {
             // The shown value moves 0.01 toward the real load per OnGUI call, so it climbs
-            // gradually instead of jumping.
-            currDirtAmount += Mathf.Sign( cac.dirtAmount - currDirtAmount ) * 0.01f;
+            // gradually instead of jumping, and stops on it.
+            currDirtAmount = Mathf.MoveTowards( currDirtAmount, cac.dirtAmount, 0.01f );
 
             // Two decimals, as in 1.25M3.
             guiText.text = string.Format( "{0:f2}M3", currDirtAmount );
