@@ -450,12 +450,12 @@ public class CPoShuiRay : MonoBehaviour {
 					//display a tip
 					CGUITip.StaticAddTip(CResource.ID_STRING_PSC_VERTICAL,6.0f,0.01f,TIPSTYLE.ERROR);
 					//if here is a scorePrefab
-					if(scorePrefab && Camera.current){
-						//instantiate a score object with Camera.current
+					if(scorePrefab && CMainSceneController.instance.mainCamera){
+						//instantiate a score object facing away from the main camera
 						Vector3 pos = hit.point;
 						//the rotation of prefab
 						Quaternion rotation = 
-							Quaternion.LookRotation(pos-Camera.current.transform.position);
+							Quaternion.LookRotation(pos-CMainSceneController.instance.mainCamera.transform.position);
 						GameObject scoreGo = Instantiate(scorePrefab,pos,rotation) as GameObject;
 						TextMesh tm = scoreGo.GetComponent(typeof(TextMesh)) as TextMesh;
 						tm.text = score.ToString()+"$";	

@@ -313,12 +313,8 @@ namespace UnityEngine {
 			}
 		}
 
-		public static Camera current {
-			get {
-				Camera[] all = allCameras;
-				return all.Length > 0 ? all[0] : null;
-			}
-		}
+		/// <summary>The camera rendering now: none, as the stand-in renders nothing.</summary>
+		public static Camera current { get { return null; } }
 	}
 
 	public class GUILayer : Behaviour { }
