@@ -40,7 +40,7 @@ public partial class CActionController : MonoBehaviour {
 		// Capacity must be a number, optionally followed by "m3"; any other text makes float.Parse
 		// throw.
 		string temp = cpi.capacity.Replace("m3","");
-		cap = float.Parse(temp);
+		cap = float.Parse(temp, System.Globalization.CultureInfo.InvariantCulture);
 		// The walk speed starts high, and the operation speed index advances from 0 to 1, or wraps
 		// to 0 when only one level exists.
 		SwitchWalkAndRotSpeed(WALKANDROTATION.MAX);

@@ -3,12 +3,14 @@ using UnityEngine;
 public class CCollideSign : MonoBehaviour {
 	public Renderer objRenderer;
 	Color oldColor;
+	bool isRed;
 	void OnCollisionEnter(Collision other) {
 		Debug.Log("CollisionEnter");
 		if(objRenderer) {
-			// The current color is saved on every enter, so overlapping contacts can save red as
-			// the original color.
-			oldColor = objRenderer.material.color;
+			// The color is saved only while it is not the red set here, so a second contact keeps
+			// the original.
+			if(!isRed) oldColor = objRenderer.material.color;
+			isRed = true;
 			objRenderer.material.color = Color.red;
 		}
 	}
@@ -16,6 +18,7 @@ public class CCollideSign : MonoBehaviour {
 	void OnCollisionExit(Collision other) {
 		if(objRenderer) {
 			objRenderer.material.color = oldColor;
+			isRed = false;
 		}
 	}
 

@@ -7,7 +7,7 @@ public class CPingPong : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Scale swings between 0 and 0.8 with a period of 1.6 seconds; speed has no effect here.
-        transform.localScale = Vector3.one * Mathf.PingPong(Time.time, 0.8f);
+        // Scale swings between 0 and 0.8, with a period of 1.6 seconds at speed 1.
+        transform.localScale = Vector3.one * Mathf.PingPong(Time.time * speed, 0.8f);
     }
 }

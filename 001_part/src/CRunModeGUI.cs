@@ -57,7 +57,7 @@ public class CRunModeGUI : MonoBehaviour
         rect = meterBg.GetScreenRect( Camera.current );
 
         //设置图片要绘制的区域(在真正绘制的时候需要转换坐标系)
-        rect.y = Screen.height - rect.height;
+        rect.y = Screen.height - rect.y - rect.height;
         rect.x += offset.x;
         rect.y += offset.y;
         rect.width = pointerTexture.width;

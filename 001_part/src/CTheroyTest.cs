@@ -94,6 +94,9 @@ public class CTheroyTest : MonoBehaviour
         else 
         {
             Debug.Log("Read the test xml failed!");
+            // No questions: an empty list, and no picture to load.
+            questionTitleList = new string[0];
+            needReload = false;
         }
 	}
 	

@@ -846,8 +846,7 @@ public class CDetectDistance : MonoBehaviour {
 		Debug.DrawRay(transform.position,transform.up*length,Color.red);
 		//create a raycast object
 		RaycastHit hit;
-		// The ray length is fixed at 10 here, while the debug line uses length.
-		if(Physics.Raycast(transform.position,transform.up,out hit,10,mask.value)){
+		if(Physics.Raycast(transform.position,transform.up,out hit,length,mask.value)){
 			if(hit.distance > maxDistance){
 				Debug.Log(hit.distance.ToString());
 			}//end if

@@ -52,7 +52,7 @@ public static partial class Levels {
 
 	/// <summary>The scene's effects, beside the start.</summary>
 	static void BuildEffects() {
-		Add<CPingPong>(Obj("Beacon"));
+		Add<CPingPong>(Obj("Beacon")).speed = 1;
 		CRotation flag = Add<CRotation>(Obj("Flag"));
 		flag.direction = Vector3.up * 30;
 		flag.speed = 1;
