@@ -173,24 +173,24 @@ public class CMainMenu : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		//如果没有超过预设值，这为正常纹理
 		Texture tex=leftFootTexture;
-		float vv=Input.GetAxisRaw("Horizontal");
+		float horizontal=Input.GetAxisRaw("Horizontal");
 		// Axis values at or beyond plus or minus maxThreshold switch the icon; anything between
 		// keeps the neutral texture.
-		if(vv<=-maxThreshold)//最大值，小于-0.8，超过向上
+		if(horizontal<=-maxThreshold)//最大值，小于-0.8，超过向上
 			tex=leftFootUp;
-		if(vv>=maxThreshold)
+		if(horizontal>=maxThreshold)
 			tex=leftFootDown;
 		GUILayout.Label(tex);//text mesh 纹理显示的元素
-		GUILayout.Label(vv.ToString());
+		GUILayout.Label(horizontal.ToString());
 
 		tex=rightFootTexture;
-		float dd=Input.GetAxisRaw("Vertical");
-		if(dd<=-maxThreshold)
+		float vertical=Input.GetAxisRaw("Vertical");
+		if(vertical<=-maxThreshold)
 			tex=rightFootUp;
-		if(dd>=maxThreshold)
+		if(vertical>=maxThreshold)
 			tex=rightFootDown;
 		GUILayout.Label(tex);
-		GUILayout.Label(dd.ToString());
+		GUILayout.Label(vertical.ToString());
 		GUILayout.FlexibleSpace();
 
 		GUILayout.EndHorizontal();
@@ -198,35 +198,35 @@ public class CMainMenu : MonoBehaviour
 		GUILayout.BeginHorizontal();
 		
 		tex=leftHandTexture;
-		float ww=Input.GetAxis("LowerArm");
-		if(ww<=-maxThreshold)
+		float lowerArm=Input.GetAxis("LowerArm");
+		if(lowerArm<=-maxThreshold)
 			tex=leftHandUp;
-		if(ww>=maxThreshold)
+		if(lowerArm>=maxThreshold)
 			tex=leftHandDown;
-		float ee=Input.GetAxis("BodyRotate");
+		float bodyRotate=Input.GetAxis("BodyRotate");
 		// BodyRotate is checked after LowerArm, so it decides the left-hand icon when both pass
 		// the threshold.
-		if(ee<=-maxThreshold)
+		if(bodyRotate<=-maxThreshold)
 			tex=leftHandLeft;
-		if(ee>=maxThreshold)
+		if(bodyRotate>=maxThreshold)
 			tex=leftHandRight;
 		GUILayout.Label(tex);
-		GUILayout.Label(ww.ToString());GUILayout.Label(ee.ToString());
+		GUILayout.Label(lowerArm.ToString());GUILayout.Label(bodyRotate.ToString());
 
 		tex=rightHandTexture;
-		float xx=Input.GetAxis("HandArm");
-		if(xx<=-maxThreshold)
+		float handArm=Input.GetAxis("HandArm");
+		if(handArm<=-maxThreshold)
 			tex=rightHandLeft;
-		if(xx>=maxThreshold)
+		if(handArm>=maxThreshold)
 			tex=rightHandRight;
-		float rr=Input.GetAxis("UpperArm");
+		float upperArm=Input.GetAxis("UpperArm");
 		// UpperArm likewise takes precedence over HandArm for the right-hand icon.
-		if(rr<=-maxThreshold)
+		if(upperArm<=-maxThreshold)
 			tex=rightHandUp;
-		if(rr>=maxThreshold)
+		if(upperArm>=maxThreshold)
 			tex=rightHandDown;
 		GUILayout.Label(tex);
-		GUILayout.Label(xx.ToString());GUILayout.Label(rr.ToString());
+		GUILayout.Label(handArm.ToString());GUILayout.Label(upperArm.ToString());
 		
 		GUILayout.EndHorizontal();
 		
