@@ -78,16 +78,14 @@ public class CExecuteWalk : MonoBehaviour {
 
 	private	void	RotateLeftWheels( float angle )
 	{
-		float	wheelAngle = angle;
-		blWheel.steerAngle = wheelAngle;
-		flWheel.steerAngle = wheelAngle;
+		blWheel.steerAngle = angle;
+		flWheel.steerAngle = angle;
 	}
 	
 	private	void	RotateRightWheels( float angle )
 	{
-		float	wheelAngle = angle;
-		brWheel.steerAngle = wheelAngle;
-		frWheel.steerAngle = wheelAngle;
+		brWheel.steerAngle = angle;
+		frWheel.steerAngle = angle;
 	}
 
 	private	void	RotateWithSpeed( float speed)
@@ -241,32 +239,26 @@ public class CExecuteWalk : MonoBehaviour {
 		else if( lForce > thershold && rForce < thershold )
 		{
 			Brake( 0f );
-			float	tempTorque = leftForce;
-			blWheel.motorTorque = tempTorque;
-			flWheel.motorTorque = tempTorque;
-			tempTorque = -leftForce;
-			brWheel.motorTorque = tempTorque;
-			frWheel.motorTorque = tempTorque;
+			blWheel.motorTorque = leftForce;
+			flWheel.motorTorque = leftForce;
+			brWheel.motorTorque = -leftForce;
+			frWheel.motorTorque = -leftForce;
 		}
 		else if( lForce < thershold && rForce > thershold )
 		{
 			Brake( 0f );
-			float	tempTorque = -rightForce;
-			blWheel.motorTorque = tempTorque;
-			flWheel.motorTorque = tempTorque;
-			tempTorque = rightForce;
-			brWheel.motorTorque = tempTorque;
-			frWheel.motorTorque = tempTorque;
+			blWheel.motorTorque = -rightForce;
+			flWheel.motorTorque = -rightForce;
+			brWheel.motorTorque = rightForce;
+			frWheel.motorTorque = rightForce;
 		}
 		else if( lForce > thershold && rForce > thershold )
 		{
 			Brake( 0f );
-			float tempForce = leftForce;
-			blWheel.motorTorque = tempForce;
-			flWheel.motorTorque = tempForce;
-			tempForce = rightForce;
-			brWheel.motorTorque = tempForce;
-			frWheel.motorTorque = tempForce;
+			blWheel.motorTorque = leftForce;
+			flWheel.motorTorque = leftForce;
+			brWheel.motorTorque = rightForce;
+			frWheel.motorTorque = rightForce;
 		}
 	}
 }

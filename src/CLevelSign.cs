@@ -93,7 +93,7 @@ public class CLevelSign : MonoBehaviour {
 			cmsc.AdjustTimer( 0, 1);
 			cmsc.CurrPlayer.SendMessage( "ActiveLevelObjects", ls );
 			
-			cmsc.CurrPlayer.SendMessage("SetScore", (int)(totalScore));
+			cmsc.CurrPlayer.SendMessage("SetScore", totalScore);
 			
 			CMissionTip.NewMissionString( CResource.ID_STRING_MISSION_TARGET1+CResource.strMissionTips[(int)missionTip] );
 		}

@@ -16,8 +16,7 @@ public class CLoadConfFile : MonoBehaviour {
 	void Start(){
 		// Screen.resolutions is ordered lowest to highest, so the last entry is the largest mode;
 		// an empty list would throw here.
-		int rl = Screen.resolutions.Length;
-		Resolution max = Screen.resolutions[rl - 1];
+		Resolution max = Screen.resolutions[Screen.resolutions.Length - 1];
 		Screen.SetResolution(max.width, max.height, true, max.refreshRate);
 		
 		

@@ -102,12 +102,10 @@ public class CPathCar : MonoBehaviour {
 		{
 			if (bl && br)
 			{
-			    int accerationScale = 1;
 				bl.brakeTorque = 0;
 			    br.brakeTorque = 0;
-				float moto = accerationScale * motorTorque;
-		        bl.motorTorque = moto;
-		        br.motorTorque = moto;			
+		        bl.motorTorque = motorTorque;
+		        br.motorTorque = motorTorque;			
 			}		
 			
 			float angle = AngleInPlane(direction,transform.forward,projectPlane);			 
