@@ -39,8 +39,8 @@ public partial class CActionController : MonoBehaviour {
 		}
 		// Capacity must be a number, optionally followed by "m3"; any other text makes float.Parse
 		// throw.
-		string temp = cpi.capacity.Replace("m3","");
-		cap = float.Parse(temp, System.Globalization.CultureInfo.InvariantCulture);
+		string capacity = cpi.capacity.Replace("m3","");
+		cap = float.Parse(capacity, System.Globalization.CultureInfo.InvariantCulture);
 		// The walk speed starts high, and the operation speed index advances from 0 to 1, or wraps
 		// to 0 when only one level exists.
 		SwitchWalkAndRotSpeed(WALKANDROTATION.MAX);
@@ -81,23 +81,23 @@ public partial class CActionController : MonoBehaviour {
 			//控制声音使其能与速度一致
 			if(engineSE) {
 				float maxSpeed = 0;
-				float temp = Mathf.Abs(statue.upperSpeed);
+				float speed = Mathf.Abs(statue.upperSpeed);
 				// An arm only counts toward engine pitch while it is moving and its recorded
 				// animation time is not at a limit.
-				if(temp != 0 && statue.upperTime != -2.0f && statue.upperTime != 2.0f) {
-					if(maxSpeed < temp) maxSpeed = temp;
+				if(speed != 0 && statue.upperTime != -2.0f && statue.upperTime != 2.0f) {
+					if(maxSpeed < speed) maxSpeed = speed;
 				}
-				temp = Mathf.Abs(statue.lowerSpeed);
-				if(temp != 0 && statue.lowerTime != 0 && statue.lowerTime != 2.0f) {
-					if(maxSpeed < temp) maxSpeed = temp;
+				speed = Mathf.Abs(statue.lowerSpeed);
+				if(speed != 0 && statue.lowerTime != 0 && statue.lowerTime != 2.0f) {
+					if(maxSpeed < speed) maxSpeed = speed;
 				}
-				temp = Mathf.Abs(statue.handSpeed);
-				if(temp != 0 && statue.handTime != 0 && statue.handTime != 2.0f)  {
-					if(maxSpeed < temp) maxSpeed = temp;
+				speed = Mathf.Abs(statue.handSpeed);
+				if(speed != 0 && statue.handTime != 0 && statue.handTime != 2.0f)  {
+					if(maxSpeed < speed) maxSpeed = speed;
 				}
-				temp = Mathf.Abs(statue.bodyRotaionSpeed);
-				if(temp != 0) {
-					if(maxSpeed < temp) maxSpeed = temp;
+				speed = Mathf.Abs(statue.bodyRotaionSpeed);
+				if(speed != 0) {
+					if(maxSpeed < speed) maxSpeed = speed;
 				}
 				// Pitch runs from 1 to 1.8; for example, with actionFactor 1 and a top speed of
 				// 0.5 the pitch is 1.4.

@@ -224,8 +224,8 @@ public class CDiggedMound : MonoBehaviour {
 	/// Reassigns the collider mesh so that physics follows the deformed vertices.
 	/// </summary>
 	private void ApplyMeshCollider(){
-		MeshCollider tmp=transform.GetComponent(typeof(MeshCollider)) as MeshCollider;
-		tmp.mesh=mf.mesh;
+		MeshCollider meshCollider=transform.GetComponent(typeof(MeshCollider)) as MeshCollider;
+		meshCollider.mesh=mf.mesh;
 	}
 	
 	/// <summary>

@@ -88,12 +88,12 @@ public class CVideoPlayerGUI:MonoBehaviour{
 		// Thumbnails that fail to load stay null in the array but still occupy a toolbar slot.
 		textures=new Texture2D[allVideoFiles.Length];
 		for(int i=0;i<allVideoFiles.Length;i++){
-			var tmp=new WWW("file://"+allVideoFiles[i].videoTexturePath);
-			yield return tmp;
-			if(tmp.error==null){
-				textures[i]=tmp.texture;
+			var thumbnail=new WWW("file://"+allVideoFiles[i].videoTexturePath);
+			yield return thumbnail;
+			if(thumbnail.error==null){
+				textures[i]=thumbnail.texture;
 			}else{
-				Debug.Log(tmp.error);
+				Debug.Log(thumbnail.error);
 			}
 		}
 		Time.timeScale=1;
@@ -144,11 +144,11 @@ public class CVideoPlayerGUI:MonoBehaviour{
 		}
 		
 		if(movieTexture==null || !movieTexture.isPlaying){
-			int tmp=COneShotInput.GetBodyRotate();
+			int step=COneShotInput.GetBodyRotate();
 			
-			if(tmp!=0){
+			if(step!=0){
 				PlayAudio(mouseMove);
-				selected+=tmp;
+				selected+=step;
 				// With no videos, textures.Length-1 is -1 and selected clamps to -1, which the
 				// bounds check on confirm then rejects.
 				selected=Mathf.Clamp(selected,0,textures.Length-1);

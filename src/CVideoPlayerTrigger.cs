@@ -17,9 +17,9 @@ public class CVideoPlayerTrigger : MonoBehaviour {
 			// Stops repeated entries from stacking boxes while one is open.
 			if(instMessageBox==null){
 				instMessageBox=Instantiate(messageboxPrefab) as GameObject;
-				CMessageBox tmp=instMessageBox.GetComponent(typeof(CMessageBox)) as CMessageBox;
-				tmp.message=CResource.ID_STRING_VIDEOPLAYER;
-				tmp.Handle+=HandleMessage;
+				CMessageBox box=instMessageBox.GetComponent(typeof(CMessageBox)) as CMessageBox;
+				box.message=CResource.ID_STRING_VIDEOPLAYER;
+				box.Handle+=HandleMessage;
 			}
 		}
 	}

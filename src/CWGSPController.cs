@@ -28,9 +28,9 @@ public class CWGSPController : MonoBehaviour {
 		if(scorePrefab){
 			// The label is turned to face away from the main camera, which is how TextMesh reads
 			// correctly.
-			Quaternion tmpRotation=Quaternion.LookRotation(pos-controller.mainCamera.transform.position);
-			GameObject tmp=Instantiate(scorePrefab,pos,tmpRotation) as GameObject;
-			TextMesh text=tmp.GetComponent(typeof(TextMesh)) as TextMesh;
+			Quaternion rotation=Quaternion.LookRotation(pos-controller.mainCamera.transform.position);
+			GameObject scorePrefabInstance=Instantiate(scorePrefab,pos,rotation) as GameObject;
+			TextMesh text=scorePrefabInstance.GetComponent(typeof(TextMesh)) as TextMesh;
 			text.text=subScore.ToString()+"$";
 		}
 		if(audio && audio.clip){

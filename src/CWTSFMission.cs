@@ -21,8 +21,8 @@ public class CWTSFMission : MonoBehaviour {
 		cac = player.GetComponent(typeof(CActionController)) as CActionController;
 		// Capacity text such as "2m3" becomes 2 times dirtFactor 10, giving 20; float.Parse throws
 		// if anything else remains.
-		string dirtAmount = info.capacity.Replace("m3","");
-		maxDirt = float.Parse(dirtAmount) * 	dirtFactor;
+		string capacity = info.capacity.Replace("m3","");
+		maxDirt = float.Parse(capacity) * 	dirtFactor;
 		
 	}
 	
