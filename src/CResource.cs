@@ -80,7 +80,7 @@ public class CResource
     public static string ID_STRING_MISSION_SCORE = "任务得分：";
 
     // localized strings
-    public static string ID_STRing_KDZ_NAME = "空动作";
+    public static string ID_STRING_KDZ_NAME = "空动作";
 	public static string ID_STRING_WTSF_NAME = "挖土甩方";
     public static string ID_STRING_WTSF = "进入挖土甩方场地?";
     public static string ID_STRING_WTZC_NAME = "挖土装车";
@@ -190,7 +190,7 @@ public class CResource
         switch ( ls )
         {
             case LEVELSIGN.KDZ:
-                return ID_STRing_KDZ_NAME;
+                return ID_STRING_KDZ_NAME;
             case LEVELSIGN.WTSF:
                 return ID_STRING_WTSF_NAME;
             case LEVELSIGN.WTZC:

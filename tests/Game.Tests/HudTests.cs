@@ -12,7 +12,7 @@ public class HudTests {
 		Loop.Step(100);
 		Assert.Equal("100", run.yibiao.guiText.text);
 		Assert.Equal("01:15", run.timer.guiText.text);
-		Assert.Equal(CResource.ID_STRing_KDZ_NAME, run.title.guiText.text);
+		Assert.Equal(CResource.ID_STRING_KDZ_NAME, run.title.guiText.text);
 		Assert.Contains("[pointer]", GUI.shown);
 		Assert.Same(run.operSpeedTextures[cac.operSpeedIndex], run.operSpeed.guiTexture.texture);
 		Input.PressButton("HydraSafe");

@@ -19,7 +19,7 @@ public class MainSceneTests {
 		Assert.True(second.GetComponent<CActionController>().smokingParticle.emit);
 		Assert.Equal("engineStart", second.GetComponent<AudioSource>().clip.name);
 		Assert.Equal(100, second.GetComponent<CPlayerScore>().totalScore);
-		Assert.Contains(CResource.ID_STRing_KDZ_NAME, MainScene.Texts());
+		Assert.Contains(CResource.ID_STRING_KDZ_NAME, MainScene.Texts());
 		Assert.Empty(Debug.logged);
 	}
 
