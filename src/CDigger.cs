@@ -251,8 +251,8 @@ public class CDigger : MonoBehaviour {
 			CGUITip.StaticAddTip(CResource.ID_STRING_WRONG_PLACE,6f,0.01f,TIPSTYLE.ERROR);
 			if (flowScorePrefab){
 				Quaternion q = Quaternion.LookRotation(pos - cmsc.followCamera.transform.position);
-				GameObject follo = Instantiate(flowScorePrefab, pos, q) as GameObject;
-				TextMesh tm = follo.GetComponent(typeof(TextMesh)) as TextMesh;				
+				GameObject flowScore = Instantiate(flowScorePrefab, pos, q) as GameObject;
+				TextMesh tm = flowScore.GetComponent(typeof(TextMesh)) as TextMesh;				
 				tm.text = subScore.ToString()+"$";
 			}
 		}

@@ -29,8 +29,8 @@ public class CLevelSign : MonoBehaviour {
 	
 	void	Awake(){
 		toggle = true;
-		GameObject	gg = GameObject.FindWithTag( "GameController" );
-		cmsc = gg.GetComponent( typeof(CMainSceneController) ) as CMainSceneController;
+		GameObject	gc = GameObject.FindWithTag( "GameController" );
+		cmsc = gc.GetComponent( typeof(CMainSceneController) ) as CMainSceneController;
 	}
 	
 	
